@@ -1,0 +1,43 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Principal;
+
+namespace ZalleDor
+{
+    public static class NTP
+    {
+        public static DateTime GetNetworkTime(string ntpServer = "time.windows.com")
+        {
+            var ntpData = new byte[48];
+            ntpData[0] = 0x1B;
+
+            // Get time from server
+            var addresses = Dns.GetHostEntry(ntpServer).AddressList;
+            var ipEndPoint = new IPEndPoint(addresses[0], 123);
+            using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
+            {
+                socket.Connect(ipEndPoint);
+                socket.ReceiveTimeout = 3000;
+                socket.Send(ntpData);
+                socket.Receive(ntpData);
+                socket.Close();
+            }
+            ulong intPart = BitConverter.ToUInt32(ntpData, 40); // NTP server sent data in Big Endian or MSB format
+            ulong fractPart = BitConverter.ToUInt32(ntpData, 44);
+            intPart = SwapEndianness(intPart); // Converted to Little Endian
+            fractPart = SwapEndianness(fractPart);
+            var milliseconds = (intPart * 1000) + ((fractPart) * 1000 / 0x100000000L);
+            var networkDateTime = (new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc)).AddMilliseconds((long)milliseconds);
+            return networkDateTime.ToLocalTime();
+        }
+
+        static uint SwapEndianness(ulong x)
+        {
+            return (uint)(((x & 0x000000ff) << 24) +
+                          ((x & 0x0000ff00) << 8) +
+                          ((x & 0x00ff0000) >> 8) +
+                          ((x & 0xff000000) >> 24));
+        }
+    }
+}
