@@ -44,7 +44,7 @@ namespace ZalleDor
             try
             {
                 Type tClassType = Type.GetTypeFromCLSID(new Guid("00000602-0000-0010-8000-00AA006D2EA4"));
-                ADOX.Catalog objCatalog = (ADOX.Catalog)Activator.CreateInstance(tClassType);
+                ADOX.Catalog objCatalog = new ADOX.Catalog();
                 string strCreateDB = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + fileName + "; Jet OLEDB:Engine Type=5";
                 objCatalog.Create(strCreateDB);
                 ADODB.Connection objA = (ADODB.Connection)(objCatalog.ActiveConnection as ADODB.Connection);
@@ -369,7 +369,7 @@ namespace ZalleDor
             try
             {
                 Type tClassType = Type.GetTypeFromCLSID(new Guid("00000602-0000-0010-8000-00AA006D2EA4"));
-                ADOX.Catalog objCatalog = (ADOX.Catalog)Activator.CreateInstance(tClassType);
+                ADOX.Catalog objCatalog = new ADOX.Catalog();
                 string strCreateDB = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + fileName + ";";
                 objCatalog.Create(strCreateDB);
                 return true;

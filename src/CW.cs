@@ -8,7 +8,6 @@ namespace ZalleDor
     using System.Timers;
     using System.Runtime.Remoting.Lifetime;
 
-    using FENVIDEX_QSOND_OUT;
 
 
     class CW

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Flex.Smoothlake.FlexLib;
-using static Zalledor6;
 
 namespace ZalleDor
 {

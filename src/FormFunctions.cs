@@ -5,7 +5,7 @@ using System.Drawing;
 
 namespace ZalleDor
 {
-    public class FormFunctions
+    public static class FormFunctions
     {
 
         private delegate void SetFont(Form f, Control c, string fontName, float fontSize, FontStyle fontStyle, GraphicsUnit graphicsUnit);
@@ -38,7 +38,7 @@ namespace ZalleDor
         /// 3 adds no line break. Other control types are left untouched, and every exception is
         /// swallowed.
         /// </summary>
-        public static void SetTextToControl(Form f, Control c, string text, byte CRPrependAppendBothNone, bool ReplaceExistingText)
+        public static void SetTextToControl(this Form f, Control c, string text, byte CRPrependAppendBothNone = 0, bool ReplaceExistingText = true)
         {
             //instead of inidividually testing for 2 possiblities, combine into 1 byte with this combination possibilities
             string prepend = "";
@@ -366,7 +366,7 @@ namespace ZalleDor
             catch { }
         }
 
-        public static void SetInsertAddTextListViewItem(Form f, ListView c, ListViewItem item, int index)
+        public static void SetInsertAddTextListViewItem(this Form f, ListView c, ListViewItem item, int index)
         {
             try
             {
@@ -385,7 +385,7 @@ namespace ZalleDor
             catch { }
         }
 
-        public static void SetRemoveTextListViewItem(Form f, ListView c, int index)
+        public static void SetRemoveTextListViewItem(this Form f, ListView c, int index)
         {
             try
             {
@@ -468,7 +468,7 @@ namespace ZalleDor
         /// Unlike the other helpers, a failure is shown to the user in a message box. The original
         /// item is then returned instead of a copy.
         /// </summary>
-        public static ListViewItem SetAddCloneListViewItem(Form f, ListView c, ListViewItem item)
+        public static ListViewItem SetAddCloneListViewItem(this Form f, ListView c, ListViewItem item)
         {
             try
             {

@@ -659,7 +659,7 @@ namespace ZalleDor
 					rst = "5NN";
 				}
 				s = s.Replace("*", rst);
-				s = s.Replace("#", MainWorker.DetermineSerialNumberSent(QSOMode: false));
+				s = s.Replace("#", MainWorker.DetermineSerialNumberSent(false));
 				Send("<CMD><CWSEND><VALUE>" + s.ToUpper() + "</VALUE></CMD>", ConnectIfDisconnected: true);
 				// The version check runs after the text is already sent, so an older host still
 				// receives the command before the warning appears.

@@ -11,11 +11,8 @@ using System.Net.Sockets;
 using System.IO;
 using System.Net.NetworkInformation;
 using System.Timers;
-using MasterQSOD;
 
 using AuroraEngine;
-using ZalleDor.StringFunctions;
-using ZalleDor.DatabaseFunctions;
 
 
 namespace ZalleDor
@@ -395,9 +392,9 @@ namespace ZalleDor
                 RemoveOldEntries();
 
                 DateTime dt = DateTime.Now;
-                string station = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "STATION");
-                string band = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "BAND");
-                string mode = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "MODE");
+                string station = StringFunctions.ParseFieldInXMLRecord(currentRecord, "STATION");
+                string band = StringFunctions.ParseFieldInXMLRecord(currentRecord, "BAND");
+                string mode = StringFunctions.ParseFieldInXMLRecord(currentRecord, "MODE");
 
                 Boolean bFound = false;
 
@@ -446,9 +443,9 @@ namespace ZalleDor
             try
             {
                 DateTime dt = DateTime.Now;
-                string to = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "TO");
-                string from = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "FROM");
-                string message = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "MSGTXT");
+                string to = StringFunctions.ParseFieldInXMLRecord(currentRecord, "TO");
+                string from = StringFunctions.ParseFieldInXMLRecord(currentRecord, "FROM");
+                string message = StringFunctions.ParseFieldInXMLRecord(currentRecord, "MSGTXT");
 
                 string completeMessage = "To:  " + to + "    From:  " + from + "   " + dt.ToString() + "\r\n\r\n" + message;
 
@@ -478,9 +475,9 @@ namespace ZalleDor
             try
             {
                 DateTime dt = DateTime.Now;
-                string from = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "FROM");
-                string transaction = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "TRANSACTION");
-                string xmldata = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "XMLDATA");
+                string from = StringFunctions.ParseFieldInXMLRecord(currentRecord, "FROM");
+                string transaction = StringFunctions.ParseFieldInXMLRecord(currentRecord, "TRANSACTION");
+                string xmldata = StringFunctions.ParseFieldInXMLRecord(currentRecord, "XMLDATA");
 
                 OnNewNetworkTransaction(from, transaction, xmldata);
                
@@ -502,13 +499,13 @@ namespace ZalleDor
             try
             {
                 
-                string syear = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "YEAR");
-                string smonth = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "MONTH");
-                string sday = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "DAY");
-                string shour = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "HOUR");
-                string sminute = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "MINUTE");
-                string ssecond = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "SECOND");
-                string smillisecond = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "MILLISECOND");
+                string syear = StringFunctions.ParseFieldInXMLRecord(currentRecord, "YEAR");
+                string smonth = StringFunctions.ParseFieldInXMLRecord(currentRecord, "MONTH");
+                string sday = StringFunctions.ParseFieldInXMLRecord(currentRecord, "DAY");
+                string shour = StringFunctions.ParseFieldInXMLRecord(currentRecord, "HOUR");
+                string sminute = StringFunctions.ParseFieldInXMLRecord(currentRecord, "MINUTE");
+                string ssecond = StringFunctions.ParseFieldInXMLRecord(currentRecord, "SECOND");
+                string smillisecond = StringFunctions.ParseFieldInXMLRecord(currentRecord, "MILLISECOND");
 
                 GetAndSetSystemTime.SystemTime SystemTime;
                 SystemTime = new GetAndSetSystemTime.SystemTime();
@@ -533,7 +530,7 @@ namespace ZalleDor
         {
             try
             {
-                string dxspot = StringFunctions.StringFunctions.ParseFieldInXMLRecord(currentRecord, "DXSP");
+                string dxspot = StringFunctions.ParseFieldInXMLRecord(currentRecord, "DXSP");
                 OnDXSpot(dxspot);
             }
             catch

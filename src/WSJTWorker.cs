@@ -479,7 +479,7 @@ namespace ZalleDor
                 
                 for (int i = 0; i< parts.Length; i++)
                 {
-                    if (!double.TryParse(parts[i], out double freq) && parts[i].Length > 2 && parts[i] != "RR73" && !parts[i].Contains("-") && !parts[i].Contains("+") && !DetermineIfGrid(parts[i]) && MainWorker.CheckIfValidCall(parts[i]))
+                    if (!double.TryParse(parts[i], out double freq) && parts[i].Length > 2 && parts[i] != "RR73" && !parts[i].Contains("-") && !parts[i].Contains("+") && !DetermineIfGrid(parts[i]) && MainWorker.CheckIfValidCall(parts[i], false))
                         call = parts[i];
                 }
 

@@ -25,7 +25,7 @@ namespace ZalleDor
                 WatchListRecords.WatchlistRecords.Clear();
                 if (ApplicationPath.FileExists(watchlist))
                 {
-                    string[] lines = FileFunctions.ReadAsciiFile(watchlist, true);
+                    string[] lines = FileFunctions.ReadAsciiFile(watchlist, true).ToArray();
                     foreach (string line in lines)
                     {
                         VariablesWatchListRecords entries = new VariablesWatchListRecords();

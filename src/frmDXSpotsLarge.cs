@@ -288,7 +288,7 @@ public class frmDXSpotsLarge : Form
                 // positive.
                 if (RigInterface.PollingRig && result > 0.0)
                 {
-                    RigInterface.ChangeFrequency(result, updatecombobox: true, noCFOUpdate: false);
+                    RigInterface.ChangeFrequency(result, true, false);
                 }
 
                 Application.DoEvents();

@@ -763,7 +763,7 @@ namespace ZalleDor
                 if (ApplicationPath.FileExists(MainWorker.userPathShared + "\\DXSitesList.txt"))
                 {
                     DXSitesList.Clear();
-                    string[] strAscii = FileFunctions.ReadAsciiFile(MainWorker.userPathShared + "\\DXSitesList.txt", true);
+                    string[] strAscii = FileFunctions.ReadAsciiFile(MainWorker.userPathShared + "\\DXSitesList.txt", true).ToArray();
 
                     foreach (string s in strAscii)
                     {

@@ -57,7 +57,7 @@ namespace ZalleDor
 			list2.Add(95);
 			list.Add("Frequency");
 			list2.Add(100);
-			ListviewManager.SetHeaders(listView1, list.ToArray(), gridlines: true);
+			ListviewManager.SetHeaders(listView1, list.ToArray(), true);
 			ListviewManager.SetHeaderWidths(listView1, list2.ToArray());
 			listView1.Columns[1].TextAlign = HorizontalAlignment.Right;
 			ResizeListview();
@@ -91,7 +91,7 @@ namespace ZalleDor
 					ListViewItem value = new ListViewItem();
 					value.Text = array[0];
 					value.SubItems.Add(array[1]);
-					FormFunctions.SetAddTextListViewItem(this, listView1, value.Text, array[1]);
+					FormFunctions.SetAddTextListViewItem(this, listView1, value.Text, new string[] { array[1] });
 				}
 			}
 			catch

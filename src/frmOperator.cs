@@ -89,7 +89,7 @@ namespace ZalleDor
 		private void txtOperator_Leave(object sender, EventArgs e)
 		{
 			// The call is checked whenever focus leaves the operator box.
-			MainWorker.CheckIfValidCall(txtOperator.Text, allowCTYFix: true, verboseOut: true, txtOperator);
+			MainWorker.CheckIfValidCall(txtOperator.Text, true, true, txtOperator);
 		}
 
 		protected override void Dispose(bool disposing)
