@@ -127,9 +127,9 @@ namespace ZalleDor
             fdx.ShowInTaskbar = false;
             fdx.Opacity = 0;
             fdx.Show();
+            fdx.ShowInTaskbar = true;
             fdx.Hide();
             fdx.Opacity = 100;
-            fdx.ShowInTaskbar = true;
         }
 
         public bool TelnetEnabled()

@@ -6,9 +6,10 @@ namespace ADOX
     {
         public object ActiveConnection { get; private set; }
 
+        // Creates the database file named in the connection string; an existing file is refused, as Jet does.
         public object Create(string connectionString)
         {
-            ActiveConnection = new ADODB.Connection(null); // TODO helper: create the SQLite file
+            ActiveConnection = new ADODB.Connection(System.Data.OleDb.JetSql.Open(connectionString, true));
             return ActiveConnection;
         }
     }
