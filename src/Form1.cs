@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.OleDb;
 using System.Drawing;
 using System.Net;
 using System.Windows.Forms;
@@ -14,6 +15,7 @@ namespace ZalleDor
     {
         private RigInterface rfi;
         private NetworkBandAndChat NBaC;
+        private int editingKey = -1;
         private static readonly string[] MainListHeaders = { "Rec#", "Age", "ARCI", "Band", "Call", "Category", "Check", "Class", "Comments", "ComputerName",
             "ContestID", "Continent", "DXCC", "Country", "CountyR", "CountyS", "CQZ", "MM/dd HH:mm", "Fists", "Frequency", "Future1", "Future2", "GridR",
             "GridS", "IARU", "Initials", "IOTA", "ITUZ", "Lighthouse", "Mode", "ModeContest", "NameR", "NameS", "Operator", "Other1", "Other2", "Other3",
@@ -46,6 +48,7 @@ namespace ZalleDor
                     c.TextChanged += new EventHandler(N3FJPTCP.UpdateAllTextboxChanges);
                 }
             }
+            DXFiltering.CompletedClicking += delegate { txtEntryCall_Leave(null, null); };
             listView1.ColumnClick += delegate (object sender, ColumnClickEventArgs e)
             {
                 listView1.ListViewItemSorter = new Sorter { Column = e.Column };
@@ -65,6 +68,12 @@ namespace ZalleDor
                 mnuMode.DropDownItems.Add(new ToolStripMenuItem(mode, null, mnuModeItem_Click) { Tag = mode });
             }
             mnuFile.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, delegate { Close(); }));
+            mnuEdit.DropDownItems.Add(new ToolStripMenuItem("&Clear Entry", null, delegate { ClearEntryLine(); }) { ShortcutKeyDisplayString = "Esc" });
+            mnuEdit.DropDownItems.Add(new ToolStripMenuItem("&Recall Last Contact", null, delegate { RecallLastContact(); }) { ShortcutKeys = Keys.Alt | Keys.R });
+            mnuEdit.DropDownItems.Add(new ToolStripMenuItem("&Find (List Previous Contacts)", null, delegate { DupeCheck.ListPrevousContactsIncludingPartials(txtEntryCall.Text, listView1); }));
+            mnuSettings.DropDownItems.Add(new ToolStripMenuItem("&Station Information...", null, delegate { AskStationInformation(); }));
+            mnuSettings.DropDownItems.Add(new ToolStripMenuItem("Change &County (Sent)...", null, delegate { AskCountiesSent(); }));
+            mnuSettings.DropDownItems.Add(new ToolStripMenuItem("Super Check &Partial...", null, delegate { new frmSuperCPSettings().ShowDialog(); ShowSCPWindow(); }));
             string countyFile = MainWorker.userPathSettings + "\\" + Constants.CountyFileName;
             CountyList.OpenCountyListFile(ApplicationPath.FileExists(countyFile) ? countyFile : ApplicationPath.AppPath + Constants.CountyFileName);
             CountyClass.OpenCountyLineListFile();
@@ -133,6 +142,7 @@ namespace ZalleDor
             {
                 NBaC.StartService();
             }
+            ShowSCPWindow();
             MainWorker.OnStartAfterLoad(this, lblDialogue, lblPossibleDuplicates, lblOperatingTime, lblBand, lblMode, lblRecentContacts, lblScoreStatistics);
             TelvalinExtensions.AppendMenuItems(mnuView);
             txtEntryCall.Focus();
@@ -183,9 +193,87 @@ namespace ZalleDor
             txtPrefix.Text = "";
             rtbSCP.Visible = false;
             CW.CallField = "";
+            editingKey = -1;
             btnEdit.Visible = false;
             btnDelete.Visible = false;
             SetRSTDefaults();
+        }
+
+        private void ClearEntryLine()
+        {
+            CW.StopSendingNow();
+            ClearLocalAllEntryTextBoxes();
+            lblDialogue.Text = "";
+            ListCallsAPI(-1);
+            txtEntryCall.Focus();
+        }
+
+        /// <summary>
+        /// Fills the entry line from a logged contact: the last one to log it again with another county, or one to edit.
+        /// </summary>
+        private void FillEntryLine(VariablesQSORecord q)
+        {
+            ClearLocalAllEntryTextBoxes();
+            txtEntryCall.Text = q.fldCall;
+            txtEntryRSTS.Text = q.fldRstS;
+            txtEntryRSTR.Text = q.fldRstR;
+            txtEntrySPCNum.Text = q.fldSPCNum;
+            txtEntryCountyR.Text = q.fldCountyR;
+            txtEntryCall.Focus();
+        }
+
+        private void RecallLastContact()
+        {
+            if (QSOList.QSOlist.Count > 0)
+            {
+                FillEntryLine(QSOList.QSOlist[QSOList.QSOlist.Count - 1]);
+                txtEntryCountyR.Text = "";
+                txtEntryCountyR.Focus();
+            }
+        }
+
+        private void ShowSCPWindow()
+        {
+            if (SuperCheckPartial.showResultsOnSeperateForm && !SuperCheckPartial.currentlyShowingForm)
+            {
+                new frmSCP(txtEntryCall).Show();
+            }
+        }
+
+        private void AskStationInformation()
+        {
+            string call = Variables.userCall, name = Variables.userName, state = Variables.userState, county = Variables.userCounty, grid = Variables.userGrid;
+            string latitude = Variables.userLatitude.ToString(), longitude = Variables.userLongitude.ToString();
+            if (InputBox.Display("Station Information", "Your call sign:", ref call) != DialogResult.OK ||
+                InputBox.Display("Station Information", "Your name:", ref name) != DialogResult.OK ||
+                InputBox.Display("Station Information", "Your state or province:", ref state) != DialogResult.OK ||
+                InputBox.Display("Station Information", "Your county:", ref county) != DialogResult.OK ||
+                InputBox.Display("Station Information", "Your grid square:", ref grid) != DialogResult.OK ||
+                InputBox.Display("Station Information", "Your latitude (degrees, north positive):", ref latitude) != DialogResult.OK ||
+                InputBox.Display("Station Information", "Your longitude (degrees, west positive):", ref longitude) != DialogResult.OK)
+            {
+                return;
+            }
+            Variables.userCall = call.Trim().ToUpper();
+            Variables.userName = name.Trim();
+            Variables.userState = state.Trim().ToUpper();
+            Variables.userCounty = county.Trim().ToUpper();
+            Variables.userGrid = grid.Trim().ToUpper();
+            double.TryParse(latitude, out Variables.userLatitude);
+            double.TryParse(longitude, out Variables.userLongitude);
+            MainWorker.SaveSettings();
+            MainWorker.SaveCommonSettings();
+        }
+
+        private void AskCountiesSent()
+        {
+            string counties = string.Join("+", CountyClass.CountyLineList);
+            if (InputBox.Display("Change County", "Counties you are sending, separated by + (more than one on a county line):", ref counties) == DialogResult.OK)
+            {
+                CountyClass.CountyLineList = new List<string>(counties.ToUpper().Split(new char[] { '+' }, StringSplitOptions.RemoveEmptyEntries));
+                CountyClass.SaveCountyLineListItems();
+                ListCallsAPI(-1);
+            }
         }
 
         private void SetRSTDefaults()
@@ -259,6 +347,11 @@ namespace ZalleDor
 
         public void LogTheContact()
         {
+            if (editingKey >= 0)
+            {
+                SaveEditedContact();
+                return;
+            }
             if (txtEntryCall.TextLength == 0)
             {
                 return;
@@ -267,7 +360,7 @@ namespace ZalleDor
             {
                 return;
             }
-            if (!MainWorker.CheckCorrectModeSingleModeContest(txtEntryMode))
+            if (Variables.ModeForThisContest.Length > 0 && !MainWorker.CheckCorrectModeSingleModeContest(txtEntryMode))
             {
                 return;
             }
@@ -308,11 +401,7 @@ namespace ZalleDor
             for (int i = before; i < QSOList.QSOlist.Count; i++)
             {
                 VariablesQSORecord q = QSOList.QSOlist[i];
-                OtherMultiplierLists.AddToListCounty(q.fldBand, q.fldModeContest, q.fldCountyR);
-                if (q.fldBand == Variables.currentBand)
-                {
-                    OtherMultiplierLists.AddSingleToListCounties(q.fldBand, q.fldModeContest, q.fldCountyR, this, lstCountiesWorked);
-                }
+                OtherMultiplierLists.AddSingleToListCounties(q.fldBand, q.fldModeContest, q.fldCountyR, this, lstCountiesWorked);
                 OtherMultiplierLists.RefreshCountyRemainingListboxSingle(this, lstCountiesRemaining, q.fldCountyR);
                 MainWorker.InsertCallInMainList(this, listView1, -1, q);
             }
@@ -442,20 +531,32 @@ namespace ZalleDor
         private void btnEdit_Click(object sender, EventArgs e)
         {
             VariablesQSORecord q = SelectedQSO();
-            if (q == null)
+            if (q != null)
+            {
+                FillEntryLine(q);
+                editingKey = q.fldPrimaryKey;
+                lblDialogue.Text = "Editing record " + q.fldPrimaryKey + ".  Change the fields and press Enter to save, or Esc to cancel.";
+            }
+        }
+
+        /// <summary>
+        /// Enter while a record is being edited: the entry line is written back to that record.
+        /// </summary>
+        private void SaveEditedContact()
+        {
+            VariablesQSORecord q = QSOList.QSOlist.Find(r => r.fldPrimaryKey == editingKey);
+            if (q == null || !MainWorker.CheckIfValidCallForEdit(txtEntryCall))
             {
                 return;
             }
-            string call = q.fldCall;
-            string county = q.fldCountyR;
-            if (InputBox.Display("Edit", "Call for record " + q.fldPrimaryKey + ":", ref call) != DialogResult.OK || call.Trim().Length == 0 ||
-                InputBox.Display("Edit", "ND county received for " + call + ":", ref county) != DialogResult.OK)
-            {
-                return;
-            }
-            q.fldCall = call.ToUpper().Trim();
-            q.fldCountyR = CountyClass.ConvertABBRToCounty(county.ToUpper().Trim(), false);
+            q.fldCall = txtEntryCall.Text.Trim();
+            q.fldRstS = txtEntryRSTS.Text;
+            q.fldRstR = txtEntryRSTR.Text;
+            q.fldSPCNum = txtEntrySPCNum.Text;
+            q.fldCountyR = CountyClass.ConvertABBRToCounty(txtEntryCountyR.Text, false);
             MainWorker.EditExistingRecord(MainWorker.userPathFile, q, q.fldPrimaryKey);
+            ClearLocalAllEntryTextBoxes();
+            lblDialogue.Text = "";
             ReloadLog();
         }
 
@@ -466,7 +567,13 @@ namespace ZalleDor
             {
                 return;
             }
-            AccessDatabaseManager.SendSQLCommand(MainWorker.userPathFile, "delete from tblContacts where fldPrimaryKey=" + q.fldPrimaryKey);
+            using (OleDbConnection connection = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0; Data Source=" + MainWorker.userPathFile))
+            {
+                connection.Open();
+                OleDbCommand command = new OleDbCommand { Connection = connection, CommandText = "delete from tblContacts where fldPrimaryKey = @key" };
+                command.Parameters.AddWithValue("@key", q.fldPrimaryKey);
+                command.ExecuteNonQuery();
+            }
             MainWorker.WriteEditDeleteFile(MainWorker.userPathFile);
             Backup.needToBackup = true;
             ReloadLog();
@@ -600,10 +707,7 @@ namespace ZalleDor
             else if (e.KeyCode == Keys.Escape)
             {
                 e.Handled = true;
-                CW.StopSendingNow();
-                ClearLocalAllEntryTextBoxes();
-                ListCallsAPI(-1);
-                txtEntryCall.Focus();
+                ClearEntryLine();
             }
         }
 

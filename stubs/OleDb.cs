@@ -127,6 +127,15 @@ namespace System.Data.OleDb
         IsolationLevel IDbTransaction.IsolationLevel { get { throw new NotSupportedException(); } }
     }
 
+    // Named parameters (@name), handed to SQLite by name.
+    public class OleDbParameterCollection : List<KeyValuePair<string, object>>
+    {
+        public void AddWithValue(string parameterName, object value)
+        {
+            Add(new KeyValuePair<string, object>(parameterName, value));
+        }
+    }
+
     public class OleDbCommand : IDbCommand
     {
         private OleDbTransaction transaction;
@@ -145,6 +154,8 @@ namespace System.Data.OleDb
             set { transaction = value; }
         }
 
+        public OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
+
         public int ExecuteNonQuery()
         {
             using (SqliteCommand command = Prepare("ExecuteNonQuery"))
@@ -161,6 +172,10 @@ namespace System.Data.OleDb
             SqliteCommand command = Connection.Inner.CreateCommand();
             command.CommandText = JetSql.ToSqlite(CommandText);
             command.Transaction = Transaction == null ? null : Transaction.Inner;
+            foreach (KeyValuePair<string, object> parameter in Parameters)
+            {
+                command.Parameters.AddWithValue(parameter.Key, parameter.Value ?? DBNull.Value);
+            }
             return command;
         }
 

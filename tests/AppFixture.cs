@@ -21,6 +21,13 @@ namespace ZalleDor.Tests
         {
             Directory.CreateDirectory(Home);
             Environment.SetEnvironmentVariable("HOME", Home);
+            // The test host's base folder lacks the trailing separator the program's own start has, so the
+            // shipped data files are put where the program finds them after a download.
+            string software = Path.Combine(Home, "My Documents", "Telvalin", "FENVIDEX Software");
+            Directory.CreateDirectory(Path.Combine(software, "Shared"));
+            Directory.CreateDirectory(Path.Combine(software, "ND-QSO-Party-OutOfState"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "arrlpre3.txt"), Path.Combine(software, "Shared", "arrlpre3.txt"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "county2.txt"), Path.Combine(software, "ND-QSO-Party-OutOfState", "county2.txt"));
             ui = new Thread(() =>
             {
                 typeof(Form1).Assembly.EntryPoint.Invoke(null, null);
@@ -72,7 +79,9 @@ namespace ZalleDor.Tests
         public void Run(Action a)
         {
             Exception ex = null;
-            Main.Invoke((MethodInvoker)delegate
+            // Mono leaves the form's own creating thread unset, so the form's Invoke would run on the caller's
+            // thread; a control of the form marshals to the UI thread.
+            Main.Controls["txtEntryCall"].Invoke((MethodInvoker)delegate
             {
                 try
                 {
@@ -89,11 +98,58 @@ namespace ZalleDor.Tests
             }
         }
 
+        /// <summary>
+        /// Presses a button of the message box the program has open, waiting for it to appear.
+        /// </summary>
+        public void AnswerMessageBox(string buttonText)
+        {
+            DateTime until = DateTime.Now.AddSeconds(10);
+            bool done = false;
+            while (!done && DateTime.Now < until)
+            {
+                Thread.Sleep(100);
+                Run(() =>
+                {
+                    foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                    {
+                        if (f.GetType().Name == "MessageBoxForm")
+                        {
+                            foreach (Control c in f.Controls)
+                            {
+                                if (c is Button b && b.Text.Replace("&", "") == buttonText)
+                                {
+                                    b.PerformClick();
+                                    done = true;
+                                }
+                            }
+                        }
+                    }
+                });
+            }
+            Assert.True(done, "no message box with a " + buttonText + " button");
+        }
+
+        /// <summary>
+        /// A control of the main window, by name.
+        /// </summary>
+        public T Control<T>(string name) where T : Control
+        {
+            return (T)Main.Controls[name];
+        }
+
+        /// <summary>
+        /// Calls a non-public handler of the main window, as its control event would.
+        /// </summary>
+        public void Handler(string name)
+        {
+            typeof(Form1).GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Main, new object[] { null, EventArgs.Empty });
+        }
+
         public void CloseProgram()
         {
             if (!Closed)
             {
-                Main.BeginInvoke((MethodInvoker)delegate { Main.Close(); });
+                Main.Controls["txtEntryCall"].BeginInvoke((MethodInvoker)delegate { Main.Close(); });
                 ui.Join(30000);
             }
         }
