@@ -78,6 +78,7 @@ namespace ZalleDor
                 HistoryFile.OpenHistoryFile();
             }
             WebContestStatusUploader.LoadPreferences();
+            SetupWeb();
 
             MainWorker.OpenLogFile(MainWorker.userPathFile);
 

@@ -510,6 +510,7 @@ namespace ZalleDor
 
             // State or section list or county liste download options
             uPref.UpdateUserPreferences("LastStateQSOCountyListDownloadDate", Variables.LastStateQSOCountyListDownloadDate);
+            uPref.UpdateUserPreferences("NTPServer", NTP.Server);
 
 
             // *** 2.0.2.9 New Save Settings
@@ -805,6 +806,7 @@ namespace ZalleDor
 
                 //***** New for 2.0.0.8 State or section list or county download options
                 Variables.LastStateQSOCountyListDownloadDate = uPref.GetUserPerferences("LastStateQSOCountyListDownloadDate", "");
+                NTP.Server = uPref.GetUserPerferences("NTPServer", NTP.Server);
 
                 // *** New for 2.0.2.9
                 Boolean.TryParse(uPref.GetUserPerferences("WorldMapActiveOnForm1Close", "False"), out Variables.WorldMapActiveOnForm1Close);

@@ -7,6 +7,11 @@ namespace ZalleDor
 {
     public static class NTP
     {
+        /// <summary>
+        /// The server the clock sync menu asks (Settings.xml "NTPServer").
+        /// </summary>
+        public static string Server = "time.windows.com";
+
         public static DateTime GetNetworkTime(string ntpServer = "time.windows.com")
         {
             var ntpData = new byte[48];

@@ -42,6 +42,7 @@ namespace ZalleDor
         public static bool OTHUploadEnabled = false;
 
         public static bool HamDashEnable = false;
+        public static string HamDashURL = "https://hamdash.telvalin.com/api/standing";
         public static int LastUploadHamDashScore = -1;
         public static int LastUploadHamDashQSOs = -1;
 
@@ -325,6 +326,7 @@ namespace ZalleDor
                 settings.UpdateUserPreferences("OTHUploadEnabled", OTHUploadEnabled.ToString());
 
                 settings.UpdateUserPreferences("HamDashEnabled", HamDashEnable.ToString());
+                settings.UpdateUserPreferences("HamDashURL", HamDashURL);
 
                 settings.SaveSettingsFile(MainWorker.userPathSettings + "\\OnlineUploadSettingsOther.xml");
                 settings.SaveSettingsFile(MainWorker.userPathShared + "\\OnlineUploadSettingsOther.xml");
@@ -383,6 +385,7 @@ namespace ZalleDor
                     bool.TryParse(settings.GetUserPerferences("OTHUploadEnabled", ""), out OTHUploadEnabled);
 
                     bool.TryParse(settings.GetUserPerferences("HamDashEnabled", ""), out HamDashEnable);
+                    HamDashURL = settings.GetUserPerferences("HamDashURL", HamDashURL);
                 }
                 else if (ApplicationPath.FileExists(MainWorker.userPathShared + "\\OnlineUploadSettingsOther.xml"))
                 {
@@ -412,6 +415,7 @@ namespace ZalleDor
                     bool.TryParse(settings.GetUserPerferences("OTHUploadEnabled", ""), out OTHUploadEnabled);
 
                     bool.TryParse(settings.GetUserPerferences("HamDashEnabled", ""), out HamDashEnable);
+                    HamDashURL = settings.GetUserPerferences("HamDashURL", HamDashURL);
                 }
                 else if (ApplicationPath.FileExists(MainWorker.userPathShared + "\\CabrilloSettings2.txt"))
                 {
@@ -782,7 +786,7 @@ namespace ZalleDor
         {
             try
             {
-                string a = await MiscellaneousFunctions.SendScoreToHamDash(hdsp, "https://hamdash.telvalin.com/api/standing");
+                string a = await MiscellaneousFunctions.SendScoreToHamDash(hdsp, HamDashURL);
                 if (c != null)
                 {
                     if (a.Length > 6)
