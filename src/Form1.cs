@@ -87,6 +87,7 @@ namespace ZalleDor
                 HistoryFile.OpenHistoryFile();
             }
             WebContestStatusUploader.LoadPreferences();
+            SetupWeb();
 
             MainWorker.OpenLogFile(MainWorker.userPathFile);
 
