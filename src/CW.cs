@@ -627,15 +627,18 @@ namespace ZalleDor
                     }
 
                     // Winkey has no use for the '!' log-contact marker, so only the first '!' is
-                    // removed before the buffer is handed to the device.
+                    // removed before the buffer is handed to the device; the contact is logged
+                    // when the keyer reports it is done.
                     if (KeyingOption == 3)
                     {
                         int caretPosition = CWBuffer.IndexOf("!");
                         if (caretPosition > -1)
                         {
                             CWBuffer = CWBuffer.Substring(0, caretPosition) + CWBuffer.Substring(caretPosition + 1);
+                            NeedToEnterContact = true;
                         }
                         Winkey.WKTransmit();
+                        Winkey.StartTimerForCompleteNotification();
                         return;
                     }
 

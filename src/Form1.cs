@@ -56,6 +56,7 @@ namespace ZalleDor
         {
             MainWorker.OnStart();
             CW.OnStart();
+            SetupKeying();
             foreach (string band in MainWorker.BandList)
             {
                 mnuBand.DropDownItems.Add(new ToolStripMenuItem(band + "m", null, mnuBandItem_Click) { Tag = band });
@@ -167,6 +168,7 @@ namespace ZalleDor
             NBaC.StopService();
             rfi.ClosePort();
             CW.ClosePort();
+            PhoneWaves.ClosePort();
             Winkey.CloseWinkey();
             AccessDatabaseManager.CloseMDBConnection();
         }
@@ -239,6 +241,7 @@ namespace ZalleDor
                 DupeCheck.ListPrevousContacts(call, listView1);
             }
             MainWorker.SecondFieldEntry(this, txtEntryCall, lblDialogue, lblPossibleDuplicates, lblSmallDialogue);
+            SpeakCallTab();
         }
 
         public void DupeCheckForm1TabFromCall()
