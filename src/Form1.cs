@@ -28,6 +28,7 @@ namespace ZalleDor
             InitializeComponent();
             rfi = new RigInterface();
             NBaC = new NetworkBandAndChat();
+            SetupNetwork();
             ListviewManager.SetHeaders(listView1, MainListHeaders);
             int[] widths = new int[MainListHeaders.Length];
             foreach (int i in new int[] { 0, 3, 4, 14, 17, 30, 52, 53, 59 })
@@ -294,6 +295,11 @@ namespace ZalleDor
 
             DateTime utc = DateTime.UtcNow;
             List<string> countiesSent = CountyClass.CountyLineList.Count > 0 ? CountyClass.CountyLineList : new List<string> { "" };
+            if (NetworkLogging.TCPNetworkLogging)
+            {
+                SendContactToServer(utc, countiesSent);
+                return;
+            }
             int before = QSOList.QSOlist.Count;
             foreach (string countyS in countiesSent)
             {

@@ -19,11 +19,9 @@ namespace ZalleDor
             public ushort Millisecond;
         }
 
-        [DllImport("kernel32.dll", EntryPoint = "GetSystemTime", SetLastError = true)]
-        public static extern void Win32GetSystemTime(ref SystemTime sysTime);
+        public static void Win32GetSystemTime(ref SystemTime sysTime) => Kernel32.GetSystemTime(ref sysTime);
 
-        [DllImport("kernel32.dll", EntryPoint = "SetSystemTime", SetLastError = true)]
-        public static extern bool Win32SetSystemTime(ref SystemTime sysTime);
+        public static bool Win32SetSystemTime(ref SystemTime sysTime) => Kernel32.SetSystemTime(ref sysTime);
 
         public struct SYSTEMTIME
         {
@@ -37,8 +35,7 @@ namespace ZalleDor
             public short wMilliseconds;
         }
 
-        [DllImport("kernel32.dll", EntryPoint = "SetSystemTime", SetLastError = true)]
-        public static extern bool SetSystemTime(ref SYSTEMTIME st);
+        public static bool SetSystemTime(ref SYSTEMTIME st) => Kernel32.SetSystemTime(ref st);
 
         public static void SetSystemTime(SystemTime st)
         {

@@ -72,7 +72,8 @@ namespace ZalleDor.Tests
         public void Run(Action a)
         {
             Exception ex = null;
-            Main.Invoke((MethodInvoker)delegate
+            // Under Mono, Form1.InvokeRequired answers false on this thread (the step would run here); its controls' answers true.
+            Main.Controls[0].Invoke((MethodInvoker)delegate
             {
                 try
                 {
