@@ -91,6 +91,9 @@ namespace ZalleDor
             ListviewManager.LoadColumnOrder(listView1, MainWorker.userPathSettings + "\\" + Constants.Form1Listview1ColumnOrderFileName);
             listView1.DoubleBuffered(true);
             lvDXSpots.DoubleBuffered(true);
+            // Before DarkMode: it makes the form visible, which runs Shown (DX spotting) inside Load.
+            ResizeDXSpotting.f = this;
+            ResizeDXSpotting.c = lvDXSpots;
             DarkMode.ColorContestConfigurable(this, listView1, lvDXSpots);
 
             mnuBandCheckOnStartup();
@@ -98,9 +101,6 @@ namespace ZalleDor
             ShowBandAndMode();
             SetRSTDefaults();
             ListCallsAPI(-1);
-
-            ResizeDXSpotting.f = this;
-            ResizeDXSpotting.c = lvDXSpots;
 
             fileTimer.Interval = MainWorker.RefreshRate;
             tmrClock.Enabled = true;
@@ -129,6 +129,7 @@ namespace ZalleDor
                 rfi.OpenPort();
             }
             MainWorker.telnetWorker.StartDXSpottingFormInvisibly();
+            SetupDXSpotting();
             if (NetworkBandAndChat.NetworkFunctionsEnabled)
             {
                 NBaC.StartService();
