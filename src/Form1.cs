@@ -16,6 +16,7 @@ namespace ZalleDor
         private RigInterface rfi;
         private NetworkBandAndChat NBaC;
         private int editingKey = -1;
+        private bool started;
         private static readonly string[] MainListHeaders = { "Rec#", "Age", "ARCI", "Band", "Call", "Category", "Check", "Class", "Comments", "ComputerName",
             "ContestID", "Continent", "DXCC", "Country", "CountyR", "CountyS", "CQZ", "MM/dd HH:mm", "Fists", "Frequency", "Future1", "Future2", "GridR",
             "GridS", "IARU", "Initials", "IOTA", "ITUZ", "Lighthouse", "Mode", "ModeContest", "NameR", "NameS", "Operator", "Other1", "Other2", "Other3",
@@ -103,7 +104,8 @@ namespace ZalleDor
             ListviewManager.LoadColumnOrder(listView1, MainWorker.userPathSettings + "\\" + Constants.Form1Listview1ColumnOrderFileName);
             listView1.DoubleBuffered(true);
             lvDXSpots.DoubleBuffered(true);
-            DarkMode.ColorContestConfigurable(this, listView1, lvDXSpots);
+            ResizeDXSpotting.f = this;
+            ResizeDXSpotting.c = lvDXSpots;
 
             mnuBandCheckOnStartup();
             mnuModeCheckOnStartup();
@@ -111,16 +113,21 @@ namespace ZalleDor
             SetRSTDefaults();
             ListCallsAPI(-1);
 
-            ResizeDXSpotting.f = this;
-            ResizeDXSpotting.c = lvDXSpots;
-
             fileTimer.Interval = MainWorker.RefreshRate;
             tmrClock.Enabled = true;
             tmrMinute.Enabled = true;
+            // Last: it hides and shows the form again, and Mono raises Shown when it does.
+            DarkMode.ColorContestConfigurable(this, listView1, lvDXSpots);
         }
 
         private void Form1_Shown(object sender, EventArgs e)
         {
+            // Mono raises Shown again each time the form is shown again (DarkMode, DX spotting); the start runs once.
+            if (started)
+            {
+                return;
+            }
+            started = true;
             List<Control> apiControls = new List<Control>();
             foreach (Control c in Controls)
             {
@@ -141,6 +148,7 @@ namespace ZalleDor
                 rfi.OpenPort();
             }
             MainWorker.telnetWorker.StartDXSpottingFormInvisibly();
+            SetupDXSpotting();
             if (NetworkBandAndChat.NetworkFunctionsEnabled)
             {
                 NBaC.StartService();
