@@ -2874,7 +2874,7 @@ namespace ZalleDor
             }
             EnteredMode = RigInterface.PH_CWorDig(EnteredMode);
             string ContestMode = RigInterface.PH_CWorDig(Variables.ModeForThisContest);
-            if (ContestMode != "CW" && ContestMode != "PH")
+            if (Variables.ModeForThisContest.Length == 0 || (ContestMode != "CW" && ContestMode != "PH"))
             {
                 return true;
             }

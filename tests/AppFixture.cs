@@ -21,6 +21,9 @@ namespace ZalleDor.Tests
         {
             Directory.CreateDirectory(Home);
             Environment.SetEnvironmentVariable("HOME", Home);
+            // The test host's base directory has no trailing separator; the program's AppPath expects one.
+            AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetMethod("getSetup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(AppDomain.CurrentDomain, null);
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
             ui = new Thread(() =>
             {
                 typeof(Form1).Assembly.EntryPoint.Invoke(null, null);
@@ -42,6 +45,9 @@ namespace ZalleDor.Tests
                 }
             }
             Assert.NotNull(Main);
+            // In this test host Mono leaves the main form's creator thread unset, so InvokeRequired is false on every
+            // thread and Invoke runs callers in place (the program's own runs set it): set it to the UI thread.
+            typeof(Control).GetField("creator_thread", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Main, ui);
             // The first start asks whether to join the scoreboard: answer it as a user closing the box.
             Thread.Sleep(1000);
             CloseMessageBoxes();
