@@ -2739,12 +2739,9 @@ namespace ZalleDor
                 string power = StringFunctions.ParseFieldInXMLRecord(currentRecord, "POWER");
                 string grid = StringFunctions.ParseFieldInXMLRecord(currentRecord, "GRID");
 
-                DateTime stationDate = DateTime.UtcNow;
-                DateTime.TryParse(StringFunctions.ParseFieldInXMLRecord(currentRecord, "DATE"), out stationDate);
-                DateTime stationTimeOn = DateTime.UtcNow;
-                DateTime.TryParse(StringFunctions.ParseFieldInXMLRecord(currentRecord, "TIMEON"), out stationTimeOn);
-                DateTime stationTimeOff = DateTime.UtcNow;
-                DateTime.TryParse(StringFunctions.ParseFieldInXMLRecord(currentRecord, "TIMEOFF"), out stationTimeOff);
+                DateTime stationDate = DateTime.TryParse(StringFunctions.ParseFieldInXMLRecord(currentRecord, "DATE"), out DateTime stationDateSent) ? stationDateSent : DateTime.UtcNow;
+                DateTime stationTimeOn = DateTime.TryParse(StringFunctions.ParseFieldInXMLRecord(currentRecord, "TIMEON"), out DateTime stationTimeOnSent) ? stationTimeOnSent : DateTime.UtcNow;
+                DateTime stationTimeOff = DateTime.TryParse(StringFunctions.ParseFieldInXMLRecord(currentRecord, "TIMEOFF"), out DateTime stationTimeOffSent) ? stationTimeOffSent : DateTime.UtcNow;
 
                 string qDate = StringFunctions.DateSlashEnsure(stationDate.ToString("yyyy/MM/dd"));
                 string qTimeOn = stationTimeOn.ToString("H:mm:ss");
