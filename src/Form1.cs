@@ -70,6 +70,7 @@ namespace ZalleDor
             {
                 mnuMode.DropDownItems.Add(new ToolStripMenuItem(mode, null, mnuModeItem_Click) { Tag = mode });
             }
+            SetupApi();
             mnuFile.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, delegate { Close(); }));
             mnuEdit.DropDownItems.Add(new ToolStripMenuItem("&Clear Entry", null, delegate { ClearEntryLine(); }) { ShortcutKeyDisplayString = "Esc" });
             mnuEdit.DropDownItems.Add(new ToolStripMenuItem("&Recall Last Contact", null, delegate { RecallLastContact(); }) { ShortcutKeys = Keys.Alt | Keys.R });

@@ -21,13 +21,9 @@ namespace ZalleDor.Tests
         {
             Directory.CreateDirectory(Home);
             Environment.SetEnvironmentVariable("HOME", Home);
-            // The test host's base folder lacks the trailing separator the program's own start has, so the
-            // shipped data files are put where the program finds them after a download.
-            string software = Path.Combine(Home, "My Documents", "Telvalin", "FENVIDEX Software");
-            Directory.CreateDirectory(Path.Combine(software, "Shared"));
-            Directory.CreateDirectory(Path.Combine(software, "ND-QSO-Party-OutOfState"));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "arrlpre3.txt"), Path.Combine(software, "Shared", "arrlpre3.txt"));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "county2.txt"), Path.Combine(software, "ND-QSO-Party-OutOfState", "county2.txt"));
+            // The test host's base directory has no trailing separator; the program's AppPath expects one.
+            AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetMethod("getSetup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(AppDomain.CurrentDomain, null);
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
             ui = new Thread(() =>
             {
                 typeof(Form1).Assembly.EntryPoint.Invoke(null, null);
