@@ -19,7 +19,7 @@ namespace ZalleDor.Tests
             this.app = app;
         }
 
-        [Fact(Skip = "Open: the stand-in gets the login and SH/DX, but the telnet reader's lines do not reach Form1's handler under the fixture")]
+        [Fact]
         public void ClusterSpotsConnectAndBecomeListedSpots()
         {
             using (Cluster cluster = new Cluster())
