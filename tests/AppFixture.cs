@@ -46,11 +46,8 @@ namespace ZalleDor.Tests
             }
             Assert.NotNull(Main);
             // Mono keeps no creator thread for a form run off the process's first thread, so Invoke on it would run
-            // on the caller's thread: give the main form and the hidden DX spotting form the thread that runs the loop.
-            foreach (object form in new object[] { Main, typeof(TelnetWorker).GetField("fdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MainWorker.telnetWorker) })
-            {
-                typeof(Control).GetField("creator_thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, ui);
-            }
+            // on the caller's thread: give it the thread that runs its message loop.
+            typeof(Control).GetField("creator_thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Main, ui);
             // The first start asks whether to join the scoreboard: answer it as a user closing the box.
             Thread.Sleep(1000);
             CloseMessageBoxes();

@@ -22,6 +22,11 @@ namespace ZalleDor.Tests
         [Fact]
         public void ClusterSpotsConnectAndBecomeListedSpots()
         {
+            // The hidden DX spotting form writes each line through its own Invoke; in this test host Mono leaves its
+            // creating thread unset (as for the main form), so it is given the UI thread while the cluster is read.
+            System.Reflection.FieldInfo creator = typeof(Control).GetField("creator_thread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            object fdx = typeof(TelnetWorker).GetField("fdx", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MainWorker.telnetWorker);
+            creator.SetValue(fdx, creator.GetValue(app.Main));
             using (Cluster cluster = new Cluster())
             {
                 try
@@ -57,6 +62,7 @@ namespace ZalleDor.Tests
                         MainWorker.telnetWorker.CloseTelnet();
                         LoadDXSettings();
                     });
+                    creator.SetValue(fdx, null);
                 }
             }
         }
