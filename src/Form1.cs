@@ -64,6 +64,7 @@ namespace ZalleDor
             {
                 mnuMode.DropDownItems.Add(new ToolStripMenuItem(mode, null, mnuModeItem_Click) { Tag = mode });
             }
+            SetupRig();
             mnuFile.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, delegate { Close(); }));
             string countyFile = MainWorker.userPathSettings + "\\" + Constants.CountyFileName;
             CountyList.OpenCountyListFile(ApplicationPath.FileExists(countyFile) ? countyFile : ApplicationPath.AppPath + Constants.CountyFileName);

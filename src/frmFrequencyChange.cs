@@ -150,7 +150,7 @@ namespace ZalleDor
         /// Returns the midpoint of the first list entry whose band text matches, e.g. limits 7.000
         /// and 7.300 give 7.150. If no entry matches, 21.446 is returned.
         /// </summary>
-        private double FrequencyCenterFromBand(string band)
+        internal static double FrequencyCenterFromBand(string band)
             {
             double d = 21.446;
             for (int i = 0; i < FrequencyPrivilegeList.FrequencyprivilegeList.Count; i++)

@@ -72,7 +72,8 @@ namespace ZalleDor.Tests
         public void Run(Action a)
         {
             Exception ex = null;
-            Main.Invoke((MethodInvoker)delegate
+            // Under Mono the main form records no creating thread, so its own Invoke would run the step in place; its menu marshals.
+            Main.MainMenuStrip.Invoke((MethodInvoker)delegate
             {
                 try
                 {
