@@ -15,13 +15,14 @@ namespace ZalleDor
 
         private void SetupNetwork()
         {
-            mnuSettings.DropDownItems.Add(new ToolStripMenuItem("&Network", null, mnuNetwork_Click, Keys.Control | Keys.N));
+            mnuSettings.DropDownItems.Add(new ToolStripMenuItem("&Network", null, mnuNetwork_Click) { ShortcutKeys = Keys.Control | Keys.N });
             NBaC.NewNetworkTransaction += delegate (string from, string transaction, string data)
             {
                 // Under Mono, Form1.InvokeRequired was seen false on the network thread (its controls' was true), so a control marshals the call.
                 listView1.Invoke((MethodInvoker)delegate { NetworkTransaction(transaction, data); });
             };
             NBaC.NewMessage += NBaC_NewMessage;
+            NBaC.NewDXSpot += ProcessClusterLine;
             NBaC.NewBandOverlap += delegate (string station)
             {
                 lblDialogue.BeginInvoke((MethodInvoker)delegate { lblDialogue.Text = "Band overlap: " + station + " is also on " + Variables.currentBand + "m."; });
