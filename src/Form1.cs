@@ -65,6 +65,7 @@ namespace ZalleDor
                 mnuMode.DropDownItems.Add(new ToolStripMenuItem(mode, null, mnuModeItem_Click) { Tag = mode });
             }
             mnuFile.DropDownItems.Add(new ToolStripMenuItem("E&xit", null, delegate { Close(); }));
+            SetupWindows();
             string countyFile = MainWorker.userPathSettings + "\\" + Constants.CountyFileName;
             CountyList.OpenCountyListFile(ApplicationPath.FileExists(countyFile) ? countyFile : ApplicationPath.AppPath + Constants.CountyFileName);
             CountyClass.OpenCountyLineListFile();
@@ -147,7 +148,7 @@ namespace ZalleDor
                 Variables.FormWidth = Width;
                 Variables.FormHeight = Height;
             }
-            ListviewManager.SaveColumnWidth(this, listView1, MainWorker.userPathSettings + "\\" + Constants.Form1Listview1ColumnWidthFileName);
+            ListviewManager.SaveColumnWidth(this, listView1, MainWorker.userPathSettings + "\\" + Constants.Form1Listview1ColumnWidthFileName, false);
             ListviewManager.SaveColumnOrder(listView1, MainWorker.userPathSettings + "\\" + Constants.Form1Listview1ColumnOrderFileName);
             MainWorker.SaveSettings();
             MainWorker.SaveCommonSettings();
@@ -226,8 +227,8 @@ namespace ZalleDor
             {
                 return;
             }
-            MainWorker.CallTab(txtEntryCall, lblDialogue, lblPossibleDuplicates, lblSmallDialogue);
             GetInfoFromCall.GetInfoMainForm(call, txtEntryContinent, txtEntryCountry, txtEntryCQZone, txtEntryITUZone, txtPrefix, lblBearing, lblMiles, false, true);
+            MainWorker.CallTab(txtEntryCall, lblDialogue, lblPossibleDuplicates, lblSmallDialogue);
             N3FJPAPIClient.CheckMasterFileForEntity(txtEntryCountry.Text, lblDialogue);
             DupeCheckForm1TabFromCall();
             TextBox none = new TextBox();

@@ -72,7 +72,8 @@ namespace ZalleDor.Tests
         public void Run(Action a)
         {
             Exception ex = null;
-            Main.Invoke((MethodInvoker)delegate
+            // Through the menu strip: under Mono, Form1 itself reports no InvokeRequired off its thread, so its Invoke would run the step here.
+            Main.MainMenuStrip.Invoke((MethodInvoker)delegate
             {
                 try
                 {
