@@ -79,6 +79,7 @@ namespace ZalleDor
             mnuSettings.DropDownItems.Add(new ToolStripMenuItem("&Station Information...", null, delegate { AskStationInformation(); }));
             mnuSettings.DropDownItems.Add(new ToolStripMenuItem("Change &County (Sent)...", null, delegate { AskCountiesSent(); }));
             mnuSettings.DropDownItems.Add(new ToolStripMenuItem("Super Check &Partial...", null, delegate { new frmSuperCPSettings().ShowDialog(); ShowSCPWindow(); }));
+            SetupWindows();
             string countyFile = MainWorker.userPathSettings + "\\" + Constants.CountyFileName;
             CountyList.OpenCountyListFile(ApplicationPath.FileExists(countyFile) ? countyFile : ApplicationPath.AppPath + Constants.CountyFileName);
             CountyClass.OpenCountyLineListFile();
@@ -170,7 +171,7 @@ namespace ZalleDor
                 Variables.FormWidth = Width;
                 Variables.FormHeight = Height;
             }
-            ListviewManager.SaveColumnWidth(this, listView1, MainWorker.userPathSettings + "\\" + Constants.Form1Listview1ColumnWidthFileName);
+            ListviewManager.SaveColumnWidth(this, listView1, MainWorker.userPathSettings + "\\" + Constants.Form1Listview1ColumnWidthFileName, false);
             ListviewManager.SaveColumnOrder(listView1, MainWorker.userPathSettings + "\\" + Constants.Form1Listview1ColumnOrderFileName);
             MainWorker.SaveSettings();
             MainWorker.SaveCommonSettings();
@@ -328,8 +329,8 @@ namespace ZalleDor
             {
                 return;
             }
-            MainWorker.CallTab(txtEntryCall, lblDialogue, lblPossibleDuplicates, lblSmallDialogue);
             GetInfoFromCall.GetInfoMainForm(call, txtEntryContinent, txtEntryCountry, txtEntryCQZone, txtEntryITUZone, txtPrefix, lblBearing, lblMiles, false, true);
+            MainWorker.CallTab(txtEntryCall, lblDialogue, lblPossibleDuplicates, lblSmallDialogue);
             N3FJPAPIClient.CheckMasterFileForEntity(txtEntryCountry.Text, lblDialogue);
             DupeCheckForm1TabFromCall();
             TextBox none = new TextBox();
