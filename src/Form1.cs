@@ -103,6 +103,7 @@ namespace ZalleDor
             ResizeDXSpotting.c = lvDXSpots;
 
             fileTimer.Interval = MainWorker.RefreshRate;
+            SetupFiles();
             tmrClock.Enabled = true;
             tmrMinute.Enabled = true;
         }

@@ -18,10 +18,10 @@ namespace ZalleDor
             ADIF.CommentsFromForm = txtComment.Text;
             ADIF.PowerFromForm = txtPowerOutput.Text;
 
-            // The dialog has no control box, so Continue is the only way out; it disposes the form
+            // The dialog has no control box, so Continue is the only way out; it closes the form
             // rather than setting a DialogResult, and the caller reads the choices from the ADIF
-            // statics.
-            this.Dispose();
+            // statics. (Disposing it inside ShowDialog left the main form disabled under Mono.)
+            this.Close();
         }
 
         private void frmADIFExportMapping_Load(object sender, EventArgs e)

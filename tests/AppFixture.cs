@@ -72,7 +72,8 @@ namespace ZalleDor.Tests
         public void Run(Action a)
         {
             Exception ex = null;
-            Main.Invoke((MethodInvoker)delegate
+            // Mono's Invoke runs the step on the calling thread while the form has no creator thread recorded (a box open in its Load); BeginInvoke always posts to the UI thread.
+            Main.EndInvoke(Main.BeginInvoke((MethodInvoker)delegate
             {
                 try
                 {
@@ -82,7 +83,7 @@ namespace ZalleDor.Tests
                 {
                     ex = e;
                 }
-            });
+            }));
             if (ex != null)
             {
                 throw new Exception(ex.Message, ex);
