@@ -117,6 +117,7 @@ namespace ZalleDor
             ListCallsAPI(-1);
 
             fileTimer.Interval = MainWorker.RefreshRate;
+            SetupFiles();
             tmrClock.Enabled = true;
             tmrMinute.Enabled = true;
             // Last: it hides and shows the form again, and Mono raises Shown when it does.
