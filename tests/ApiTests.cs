@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static ZalleDor.Tests.AppFixture;
 
 namespace ZalleDor.Tests
 {
@@ -46,15 +47,6 @@ namespace ZalleDor.Tests
                 }
             }
             throw new Exception(menu + " > " + text + " not found");
-        }
-
-        private static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
 
         private static string Ask(NetworkStream s, StringBuilder received, string command, string expected)

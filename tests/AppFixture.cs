@@ -98,6 +98,41 @@ namespace ZalleDor.Tests
         }
 
         /// <summary>
+        /// A TCP port free on 127.0.0.1 now.
+        /// </summary>
+        public static int FreePort()
+        {
+            System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Waits until done answers true (an exception counts as not yet), at most the given seconds.
+        /// </summary>
+        public static bool WaitFor(Func<bool> done, int seconds = 20)
+        {
+            DateTime until = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < until)
+            {
+                try
+                {
+                    if (done())
+                    {
+                        return true;
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Presses a button of the message box the program has open, waiting for it to appear.
         /// </summary>
         public void AnswerMessageBox(string buttonText)

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static ZalleDor.Tests.AppFixture;
 
 namespace ZalleDor.Tests
 {
@@ -69,18 +70,8 @@ namespace ZalleDor.Tests
             string pty = near = Path.Combine(dir, "near");
             string far = Path.Combine(dir, "far");
             Start("socat", "pty,raw,echo=0,link=" + near + " pty,raw,echo=0,link=" + far);
-            Assert.True(WaitFor(() => File.Exists(pty) && File.Exists(far), 5000));
+            Assert.True(WaitFor(() => File.Exists(pty) && File.Exists(far), 5));
             return far;
-        }
-
-        private static bool WaitFor(Func<bool> done, int ms)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < ms)
-            {
-                Thread.Sleep(50);
-            }
-            return done();
         }
 
         private void PressKey(Keys key)
@@ -181,8 +172,8 @@ namespace ZalleDor.Tests
             SetBox("txtEntryCall", "K0WK");
             PressKey(Keys.F1);
 
-            Assert.True(WaitFor(() => File.Exists(sent) && File.ReadAllText(sent) == "TEST K0WK ", 10000));
-            Assert.True(WaitFor(() => QSOList.QSOlist.ToArray().Any(q => q.fldCall == "K0WK"), 5000));
+            Assert.True(WaitFor(() => File.Exists(sent) && File.ReadAllText(sent) == "TEST K0WK ", 10));
+            Assert.True(WaitFor(() => QSOList.QSOlist.ToArray().Any(q => q.fldCall == "K0WK"), 5));
         }
 
         [Fact]
@@ -202,7 +193,7 @@ namespace ZalleDor.Tests
             });
             PressKey(Keys.F1);
 
-            Assert.True(WaitFor(() => Line("RTS").Count == 2, 10000));
+            Assert.True(WaitFor(() => Line("RTS").Count == 2, 10));
             List<Tuple<double, bool>> ptt = Line("RTS");
             Assert.True(ptt[1].Item1 - ptt[0].Item1 >= waveBytes * 1000 / 2 / 22050 - 50);
             // AudioFileReader hands the samples on as 32-bit floats: twice the 16-bit file's bytes.
@@ -217,7 +208,7 @@ namespace ZalleDor.Tests
             SetBox("txtEntryCall", "W1AW");
             app.Run(() => app.Main.txtEntryCall_Leave(null, null));
 
-            Assert.True(WaitFor(() => File.Exists(sound) && new FileInfo(sound).Length > 22050, 10000));
+            Assert.True(WaitFor(() => File.Exists(sound) && new FileInfo(sound).Length > 22050, 10));
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Data.Sqlite;
 using Xunit;
+using static ZalleDor.Tests.AppFixture;
 
 namespace ZalleDor.Tests
 {
@@ -114,24 +115,5 @@ namespace ZalleDor.Tests
             }
         }
 
-        private static bool WaitFor(Func<bool> done, int seconds)
-        {
-            DateTime until = DateTime.Now.AddSeconds(seconds);
-            while (DateTime.Now < until)
-            {
-                try
-                {
-                    if (done())
-                    {
-                        return true;
-                    }
-                }
-                catch (Exception)
-                {
-                }
-                Thread.Sleep(300);
-            }
-            return false;
-        }
     }
 }

@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static ZalleDor.Tests.AppFixture;
 
 namespace ZalleDor.Tests
 {
@@ -61,25 +62,6 @@ namespace ZalleDor.Tests
                 dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             }
             return Path.Combine(dir, "stubs");
-        }
-
-        private static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        private static bool WaitFor(Func<bool> done, int seconds = 20)
-        {
-            DateTime until = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < until)
-            {
-                Thread.Sleep(200);
-            }
-            return done();
         }
 
         private void StartServer(string file, string args, int tcpPort = 0)
