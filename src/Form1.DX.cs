@@ -104,7 +104,6 @@ namespace ZalleDor
                     Invoke(new Action<string>(AddClusterSpot), line);
                     return;
                 }
-                // Lines keep the "\r" of the cluster's "\r\n" on Linux.
                 string s = line.TrimEnd('\r', '\n');
                 if (!s.StartsWith("DX de "))
                 {
@@ -185,7 +184,7 @@ namespace ZalleDor
 
         /// <summary>
         /// Clicking a spot tunes the rig to it, sets band and mode from its frequency and fills the
-        /// call, frequency, band and mode boxes, then raises DXFiltering.CompletedClicking (the call tab).
+        /// call, frequency, band and mode boxes, then raises DXFiltering.CompletedClicking (band and mode display, the call tab).
         /// </summary>
         private void lvDXSpots_Click(object sender, EventArgs e)
         {
@@ -205,9 +204,6 @@ namespace ZalleDor
             {
                 Variables.currentMode = RigInterface.DetermineMode(freq, "SSB") == "CW" ? "CW" : "PH";
             }
-            ShowBandAndMode();
-            mnuBandCheckOnStartup();
-            mnuModeCheckOnStartup();
             txtEntryBand.Text = Variables.currentBand;
             txtEntryMode.Text = Variables.currentMode;
             txtEntryFrequency.Text = lvDXSpots.SelectedItems[0].SubItems[2].Text;

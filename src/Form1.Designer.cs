@@ -42,8 +42,8 @@ namespace ZalleDor
             System.Windows.Forms.Button b = new System.Windows.Forms.Button();
             b.Name = name;
             b.Text = text;
-            b.Location = new System.Drawing.Point(x, 202);
-            b.Size = new System.Drawing.Size(70, 24);
+            b.Location = new System.Drawing.Point(x, 199);
+            b.Size = new System.Drawing.Size(70, 28);
             b.Visible = false;
             b.TabStop = false;
             b.Click += click;
@@ -91,6 +91,10 @@ namespace ZalleDor
             this.lblDialogue.ForeColor = System.Drawing.Color.FromArgb(0, 192, 192);
             this.lblPossibleDuplicatesTitle = NewLabel("lblPossibleDuplicatesTitle", "Possible Duplicates", 10, 146, 150, 18);
             this.lblPossibleDuplicates = NewLabel("lblPossibleDuplicates", "", 160, 146, 400, 36);
+            this.mnuAnyPortion = new System.Windows.Forms.ToolStripMenuItem("Any Portion") { CheckOnClick = true };
+            this.lblPossibleDuplicates.ContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.lblPossibleDuplicates.ContextMenuStrip.Items.Add(this.mnuAnyPortion);
+            this.lblPossibleDuplicatesTitle.ContextMenuStrip = this.lblPossibleDuplicates.ContextMenuStrip;
             this.rtbSCP = new System.Windows.Forms.RichTextBox();
             this.rtbSCP.Name = "rtbSCP";
             this.rtbSCP.Location = new System.Drawing.Point(570, 84);
@@ -222,7 +226,7 @@ namespace ZalleDor
         private System.Windows.Forms.ListBox lstCountiesWorked, lstCountiesRemaining;
         private System.Windows.Forms.ProgressBar progressBar1;
         private System.Windows.Forms.MenuStrip menuStrip1;
-        private System.Windows.Forms.ToolStripMenuItem mnuFile, mnuEdit, mnuBand, mnuMode, mnuView, mnuSettings, mnuHelp;
+        private System.Windows.Forms.ToolStripMenuItem mnuFile, mnuEdit, mnuBand, mnuMode, mnuView, mnuSettings, mnuHelp, mnuAnyPortion;
         private System.Windows.Forms.Timer fileTimer, tmrClock, tmrMinute, tmrCWRepeat;
     }
 }

@@ -45,16 +45,30 @@ namespace ZalleDor
             mnuSettings.DropDownItems.Add(new ToolStripMenuItem("Refresh &Rate...", null, mnuRefreshRate_Click));
             mnuSettings.DropDownItems.Add(new ToolStripMenuItem("&Backup", null, new ToolStripItem[]
             {
-                BackupOption("Backup Every 15 Minutes", Backup.primaryBackupOption, v => Backup.primaryBackupOption = v),
-                BackupOption("Backup on Close", Backup.backupOnClose, v => Backup.backupOnClose = v),
-                BackupOption("Also Backup to My Folder", Backup.userBackupOption, v => Backup.userBackupOption = v),
+                CheckedSettingItem("Backup Every 15 Minutes", Backup.primaryBackupOption, v => Backup.primaryBackupOption = v),
+                CheckedSettingItem("Backup on Close", Backup.backupOnClose, v => Backup.backupOnClose = v),
+                CheckedSettingItem("Also Backup to My Folder", Backup.userBackupOption, v => Backup.userBackupOption = v),
                 new ToolStripMenuItem("My Backup Folder...", null, mnuBackupFolder_Click)
+            }));
+            mnuSettings.DropDownItems.Add(new ToolStripMenuItem("&History File", null, new ToolStripItem[]
+            {
+                CheckedSettingItem("Look Up Calls in the History File", Variables.HistoryFileLookupEnabled, v =>
+                {
+                    Variables.HistoryFileLookupEnabled = v;
+                    if (v)
+                    {
+                        HistoryFile.OpenHistoryFile();
+                    }
+                }),
+                CheckedSettingItem("Remind of History Data", Variables.HistoryFileReminderEnabled, v => Variables.HistoryFileReminderEnabled = v),
+                CheckedSettingItem("Show Name from History File", Variables.HistoryFileNameDisplayEnabled, v => Variables.HistoryFileNameDisplayEnabled = v),
+                CheckedSettingItem("Disable History File Processing", Variables.HistoryFileProcessingDisabled, v => Variables.HistoryFileProcessingDisabled = v)
             }));
             // Another computer's contacts in a shared log file appear at each tick; TCP network logging brings them itself.
             SetFileTimerAPI(!NetworkLogging.TCPNetworkLogging);
         }
 
-        private static ToolStripMenuItem BackupOption(string text, bool value, Action<bool> set)
+        private static ToolStripMenuItem CheckedSettingItem(string text, bool value, Action<bool> set)
         {
             ToolStripMenuItem m = new ToolStripMenuItem(text) { CheckOnClick = true, Checked = value };
             m.CheckedChanged += delegate
@@ -192,6 +206,7 @@ namespace ZalleDor
         {
             N3FJPTCP.SortingOrDeleting = true;
             DupeCheck.RemoveAllDuplicatesFromFile(progressBar1);
+            MainWorker.WriteEditDeleteFile(MainWorker.userPathFile);
             ReloadLog();
             N3FJPTCP.SortingOrDeleting = false;
         }

@@ -92,7 +92,7 @@ namespace ZalleDor
             {
                 PromptSettings(t, title, fields);
                 save();
-            }, keys));
+            }) { ShortcutKeys = keys });
         }
 
         private static void PromptSettings(Type t, string title, string[] fields)

@@ -50,7 +50,14 @@ namespace ZalleDor
                     c.TextChanged += new EventHandler(N3FJPTCP.UpdateAllTextboxChanges);
                 }
             }
-            DXFiltering.CompletedClicking += delegate { txtEntryCall_Leave(null, null); };
+            DXFiltering.CompletedClicking += delegate
+            {
+                // A spot click (main list, large list, band map) may have changed the band and mode.
+                ShowBandAndMode();
+                mnuBandCheckOnStartup();
+                mnuModeCheckOnStartup();
+                txtEntryCall_Leave(null, null);
+            };
             listView1.ColumnClick += delegate (object sender, ColumnClickEventArgs e)
             {
                 listView1.ListViewItemSorter = new Sorter { Column = e.Column };
@@ -64,7 +71,7 @@ namespace ZalleDor
             SetupKeying();
             foreach (string band in MainWorker.BandList)
             {
-                mnuBand.DropDownItems.Add(new ToolStripMenuItem(band + "m", null, mnuBandItem_Click) { Tag = band });
+                mnuBand.DropDownItems.Add(new ToolStripMenuItem(band, null, mnuBandItem_Click) { Tag = band });
             }
             foreach (string mode in new string[] { "CW", "PH", "DIG" })
             {
@@ -195,6 +202,12 @@ namespace ZalleDor
             PhoneWaves.ClosePort();
             Winkey.CloseWinkey();
             AccessDatabaseManager.CloseMDBConnection();
+            if (e.CloseReason == CloseReason.ApplicationExitCall)
+            {
+                // Application.Exit (the update installer has started) stops at the hidden windows that only hide
+                // on close, and under Mono a modal dialog's loop goes on after it: the program ends here.
+                Environment.Exit(0);
+            }
         }
 
         // ***** Entry line *****
@@ -318,8 +331,8 @@ namespace ZalleDor
         private void txtEntryCall_TextChanged(object sender, EventArgs e)
         {
             CW.CallField = txtEntryCall.Text;
-            lblPossibleDuplicates.Text = DupeCheck.PossibleDupesFromList(txtEntryCall.Text, false, CountySent());
-            SuperCheckPartial.ListPartials(txtEntryCall.Text, rtbSCP, lblPossibleDuplicates, false, lblPossibleDuplicatesTitle, lblPossibleDuplicates.ForeColor);
+            lblPossibleDuplicates.Text = DupeCheck.PossibleDupesFromList(txtEntryCall.Text, mnuAnyPortion.Checked, CountySent());
+            SuperCheckPartial.ListPartials(txtEntryCall.Text, rtbSCP, lblPossibleDuplicates, mnuAnyPortion.Checked, lblPossibleDuplicatesTitle, lblPossibleDuplicates.ForeColor);
         }
 
         public void txtEntryCall_Leave(object sender, EventArgs e)
@@ -718,6 +731,7 @@ namespace ZalleDor
             if (MainWorker.KeyDownMainFormAdditionalCommands(this, sender, e))
             {
                 e.Handled = true;
+                e.SuppressKeyPress = true;
                 return;
             }
             if (e.KeyCode == Keys.Enter && e.Modifiers == Keys.None)

@@ -45,8 +45,8 @@ namespace ZalleDor
                 client = new UdpClient();
                 responder = new UdpClient();
 
-                // Joining a group fails with a SocketException for a non-multicast address; that
-                // is ignored so plain unicast listening still works.
+                // Joining a group fails with a SocketException (under Mono an ArgumentException) for
+                // a non-multicast address; that is ignored so plain unicast listening still works.
                 try
                 {
                     client.JoinMulticastGroup(localAddr);
@@ -55,6 +55,7 @@ namespace ZalleDor
                     client.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                 }
                 catch(SocketException) { }
+                catch(ArgumentException) { }
 
                 client.Client.Bind(new IPEndPoint(IPAddress.Any, port));
 

@@ -291,7 +291,7 @@ namespace ZalleDor
                         // waiting for its newline.
                         if (myCompleteMessage.Contains(System.Environment.NewLine) || srReceiver.Peek() == -1)
                         {
-                            myCompleteMessage = myCompleteMessage.Replace(System.Environment.NewLine, "");
+                            myCompleteMessage = myCompleteMessage.Replace(System.Environment.NewLine, "").Replace("\r", "");
 
                             this.newTCPdata(myCompleteMessage);
 

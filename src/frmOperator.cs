@@ -1,7 +1,7 @@
 /*
  * Lets the user edit the operator call and initials, which are loaded from Variables and written
  * back to them. The window has no control box, so it closes only through Done or Enter in either
- * box. Both paths go through CloseForm, which stores both fields before disposing the form.
+ * box. Both paths go through CloseForm, which stores both fields before closing the form.
  */
 using System;
 using System.ComponentModel;
@@ -35,10 +35,11 @@ namespace ZalleDor
 
 		private void CloseForm()
 		{
-			// Both values are saved even if unchanged or empty, and Dispose then closes the form.
+			// Both values are saved even if unchanged or empty, then the form closes (disposing it
+			// inside ShowDialog left the main form disabled under Mono).
 			Variables.userInitials = txtInitials.Text;
 			Variables.userOperator = txtOperator.Text;
-			Dispose();
+			Close();
 		}
 
 		private void frmOperator_Load(object sender, EventArgs e)

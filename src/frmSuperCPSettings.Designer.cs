@@ -56,7 +56,8 @@ namespace ZalleDor
                 ZalleDor.SuperCheckPartial.OpenSCPFile();
             }
 
-            this.Dispose();
+            // Closed, not disposed: disposing it inside ShowDialog left the main form disabled under Mono.
+            this.Close();
         }
 
         private void frmSuperCPSettings_Load(object sender, EventArgs e)

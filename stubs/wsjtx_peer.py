@@ -100,7 +100,7 @@ def describe(data):
         call, pos = read_utf8(data, pos)
         colors = []
         for _ in range(2):
-            if pos < len(data):
+            if pos + 11 <= len(data):
                 # QColor as WSJT.cs writes it: spec byte, then alpha, red, green, blue, pad in host (little-endian) order
                 spec, _a, r, g, b, _p = struct.unpack_from("<BHHHHH", data, pos)
                 colors.append("%d,%d,%d" % (r, g, b))

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -46,7 +47,7 @@ namespace ZalleDor.Tests
                     app.Run(() =>
                     {
                         Assert.Equal("7.025", sh.SubItems[2].Text);
-                        Assert.Equal("United States", sh.SubItems[3].Text);
+                        Assert.Equal("USA", sh.SubItems[3].Text);
                         Assert.Equal("14.025", dx.SubItems[2].Text);
                         Assert.Equal("Germany", dx.SubItems[3].Text);
                         Assert.Equal("Needed", dx.SubItems[4].Text);
@@ -123,6 +124,45 @@ namespace ZalleDor.Tests
                     app.Main.mnuBandCheckOnStartup();
                     app.Main.mnuModeCheckOnStartup();
                     app.Main.ClearLocalAllEntryTextBoxes();
+                });
+            }
+        }
+
+        [Fact]
+        public void ASpotInsideTheBandShowsOnThatBandsBandMap()
+        {
+            string band = Variables.currentBand;
+            frmBandMap map = null;
+            try
+            {
+                app.Run(() =>
+                {
+                    LoadDXSettings("TelnetDataSource", "1");
+                    app.Main.ProcessClusterLine("DX de W1AW:      14033.0  K0BMP        cq                             1300Z\r");
+                    Variables.currentBand = "20";
+                });
+                WaitForSpot("K0BMP");
+                app.Run(() =>
+                {
+                    ToolStripMenuItem view = app.Main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Text == "&View");
+                    view.DropDownItems.OfType<ToolStripMenuItem>().First(m => m.Text == "Band Map").PerformClick();
+                    map = Application.OpenForms.OfType<frmBandMap>().Last();
+                });
+                // The band's limits come from the shipped band plan: without them no spot is placed.
+                Assert.True(AppFixture.WaitFor(() =>
+                {
+                    bool shown = false;
+                    app.Run(() => shown = map.Controls.Cast<Control>().Any(c => c.Visible && c.AccessibleDefaultActionDescription == "K0BMP 14.033"));
+                    return shown;
+                }, 10));
+            }
+            finally
+            {
+                app.Run(() =>
+                {
+                    map?.Close();
+                    LoadDXSettings();
+                    Variables.currentBand = band;
                 });
             }
         }

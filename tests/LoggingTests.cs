@@ -42,7 +42,7 @@ namespace ZalleDor.Tests
                 Assert.Equal("CW", q.fldModeContest);
                 Assert.Equal("599", q.fldRstS);
                 Assert.Equal("ND", q.fldSPCNum);
-                Assert.Equal("United States", q.fldCountryWorked);
+                Assert.Equal("USA", q.fldCountryWorked);
                 Assert.Equal("", app.Control<TextBox>("txtEntryCall").Text);
                 Assert.Equal("W0LOG", app.Control<ListView>("listView1").Items[0].SubItems[4].Text);
             });

@@ -170,6 +170,37 @@ namespace ZalleDor.Tests
         }
 
         [Fact]
+        public void OperatorSetInTheDialogGoesIntoTheNextContact()
+        {
+            app.Main.BeginInvoke((MethodInvoker)delegate { MenuItem("Settings", "Operator...").PerformClick(); });
+            frmOperator f = null;
+            Assert.True(AppFixture.WaitFor(() => (f = Application.OpenForms.OfType<frmOperator>().FirstOrDefault()) != null && f.Visible));
+            app.Run(() =>
+            {
+                Field<TextBox>(f, "txtOperator").Text = "K0OPR";
+                Field<Button>(f, "button1").PerformClick();
+            });
+            // The main window takes typing again once the dialog is done.
+            Assert.True(AppFixture.WaitFor(() =>
+            {
+                bool back = false;
+                app.Run(() => back = !f.Visible && app.Main.Enabled);
+                return back;
+            }, 5));
+            app.Run(() =>
+            {
+                Field<TextBox>(app.Main, "txtEntryCall").Text = "K0OPQ";
+                Field<TextBox>(app.Main, "txtEntrySPCNum").Text = "MN";
+                Field<TextBox>(app.Main, "txtEntryMode").Text = "PH";
+                app.Main.txtEntryCall_Leave(null, EventArgs.Empty);
+                app.Main.LogTheContact();
+                string op = QSOList.QSOlist.Last(q => q.fldCall == "K0OPQ").fldOperator;
+                DeleteQSOs("'K0OPQ'");
+                Assert.Equal("K0OPR", op);
+            });
+        }
+
+        [Fact]
         public void AWindowComesBackAtItsSavedPlaceAndSize()
         {
             app.Run(() =>

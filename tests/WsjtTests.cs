@@ -38,10 +38,12 @@ namespace ZalleDor.Tests
                         }
                     }
                 }
-                WSJTWorker.WSJTip = "239.255.0.1";
+                WSJTWorker.WSJTip = "127.0.0.1";
                 WSJTWorker.WSJTport = port;
-                enable.PerformClick();
             });
+            // Clicked as a user would: an error box would keep the click open.
+            app.Main.BeginInvoke((MethodInvoker)delegate { enable.PerformClick(); });
+            app.Run(() => { });
             try
             {
                 Assert.True(WSJTWorker.WSJTEnabled);
