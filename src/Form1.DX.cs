@@ -193,7 +193,6 @@ namespace ZalleDor
                 return;
             }
             string call = lvDXSpots.SelectedItems[0].SubItems[1].Text;
-            ClearLocalAllEntryTextBoxes();
             if (RigInterface.PollingRig && freq > 0.0)
             {
                 RigInterface.ChangeFrequency(freq, true, false);
@@ -204,6 +203,8 @@ namespace ZalleDor
             {
                 Variables.currentMode = RigInterface.DetermineMode(freq, "SSB") == "CW" ? "CW" : "PH";
             }
+            // Cleared after the mode is set, so the signal reports take the spot's mode defaults.
+            ClearLocalAllEntryTextBoxes();
             txtEntryBand.Text = Variables.currentBand;
             txtEntryMode.Text = Variables.currentMode;
             txtEntryFrequency.Text = lvDXSpots.SelectedItems[0].SubItems[2].Text;

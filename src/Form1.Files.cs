@@ -62,7 +62,14 @@ namespace ZalleDor
                 }),
                 CheckedSettingItem("Remind of History Data", Variables.HistoryFileReminderEnabled, v => Variables.HistoryFileReminderEnabled = v),
                 CheckedSettingItem("Show Name from History File", Variables.HistoryFileNameDisplayEnabled, v => Variables.HistoryFileNameDisplayEnabled = v),
-                CheckedSettingItem("Disable History File Processing", Variables.HistoryFileProcessingDisabled, v => Variables.HistoryFileProcessingDisabled = v)
+                CheckedSettingItem("Disable History File Processing", Variables.HistoryFileProcessingDisabled, v =>
+                {
+                    Variables.HistoryFileProcessingDisabled = v;
+                    if (!v && Variables.HistoryFileLookupEnabled)
+                    {
+                        HistoryFile.OpenHistoryFile();
+                    }
+                })
             }));
             // Another computer's contacts in a shared log file appear at each tick; TCP network logging brings them itself.
             SetFileTimerAPI(!NetworkLogging.TCPNetworkLogging);

@@ -205,8 +205,8 @@ namespace ZalleDor
             if (e.CloseReason == CloseReason.ApplicationExitCall)
             {
                 // Application.Exit (the update installer has started) stops at the hidden windows that only hide
-                // on close, and under Mono a modal dialog's loop goes on after it: the program ends here.
-                Environment.Exit(0);
+                // on close, and under Mono a modal dialog's loop goes on after it: the program ends once it returns.
+                BeginInvoke(new MethodInvoker(() => Environment.Exit(0)));
             }
         }
 
@@ -655,7 +655,8 @@ namespace ZalleDor
 
         private void ShowBandAndMode()
         {
-            lblBand.Text = Variables.currentBand + "m";
+            // Numeric bands take their unit from the ADIF name ("40m", "70cm"); the others are shown as they are ("6cm", "SAT").
+            lblBand.Text = double.TryParse(Variables.currentBand, out double _) ? ADIF.BandFormatForExport(Variables.currentBand).ToLower() : Variables.currentBand;
             lblMode.Text = Variables.currentMode;
         }
 
