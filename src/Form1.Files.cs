@@ -65,7 +65,8 @@ namespace ZalleDor
                 CheckedSettingItem("Disable History File Processing", Variables.HistoryFileProcessingDisabled, v =>
                 {
                     Variables.HistoryFileProcessingDisabled = v;
-                    if (!v && Variables.HistoryFileLookupEnabled)
+                    // OpenHistoryFile itself does nothing while processing is disabled.
+                    if (Variables.HistoryFileLookupEnabled)
                     {
                         HistoryFile.OpenHistoryFile();
                     }
