@@ -83,7 +83,8 @@ namespace ZalleDor
             ADIFData = ADIFData + "<EOH>\r\n\r\n";
 
             // Add ADIF Records
-            StringBuilder b = new StringBuilder();
+            StringBuilder b = new StringBuilder(ADIFData);
+            ADIFData = "";
             int c = 0;
             // Iterates over a snapshot, so records added to the log during export do not change
             // the loop.
@@ -146,7 +147,7 @@ namespace ZalleDor
                     AddField("CQz", q.fldCQZone);
                     AddField("Class", q.fldClass);
                     AddField("Fists", q.fldFists);
-                    string f = q.fldFrequency;
+                    string f = q.fldFrequency ?? "";
                     // With a comma decimal mark, "14,025" becomes "14.025". Otherwise commas are
                     // thousands separators and are removed: "14,025.5" becomes "14025.5".
                     if (CommaDecimalSeparator == true)
@@ -190,7 +191,7 @@ namespace ZalleDor
                     {
                         if (UserCallInsteadOfOperatorCall == false)
                         {
-                            AddField("OPERATOR", q.fldOperator.ToUpper());
+                            AddField("OPERATOR", (q.fldOperator ?? "").ToUpper());
                         }
                         else
                         {
