@@ -63,14 +63,18 @@ namespace ZalleDor
                         {
                             if (!ZalleDor.ApplicationPath.FileExists(ZalleDor.ApplicationPath.LinuxForwardSlashes(fileName, false)))
                                 ZalleDor.ApplicationPath.CopyFile(ZalleDor.ApplicationPath.LinuxForwardSlashes(originalFileName, false), ZalleDor.ApplicationPath.LinuxForwardSlashes(fileName, false));
+                            // The copied base log already holds tblContacts, so the caller must not create it.
+                            return false;
                         }
                     }
                     catch (Exception ex2)
                     {
-                        MessageBox.Show("Unable to copy:\r\n\r\n" + ZalleDor.ApplicationPath.LinuxForwardSlashes(originalFileName, false) + "\r\n\r\n" + StringFunctions.GetExceptionDetails(ex), "Error Copying Database from Base Directory", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("Unable to copy:\r\n\r\n" + ZalleDor.ApplicationPath.LinuxForwardSlashes(originalFileName, false) + "\r\n\r\n" + StringFunctions.GetExceptionDetails(ex2), "Error Copying Database from Base Directory", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         Clipboard.SetText(StringFunctions.GetExceptionDetails(ex2));
                         return false;
                     }
+                    MessageBox.Show("Unable to create:\r\n\r\n" + fileName + "\r\n\r\n" + StringFunctions.GetExceptionDetails(ex), "Error Creating Database", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Clipboard.SetText(StringFunctions.GetExceptionDetails(ex));
                     return false;
                 }
                 else
@@ -372,6 +376,9 @@ namespace ZalleDor
                 ADOX.Catalog objCatalog = new ADOX.Catalog();
                 string strCreateDB = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + fileName + ";";
                 objCatalog.Create(strCreateDB);
+                ADODB.Connection objA = (ADODB.Connection)(objCatalog.ActiveConnection as ADODB.Connection);
+                if (objA != null)
+                    objA.Close();
                 return true;
             }
             catch (Exception ex)
