@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.Globalization;
 
 
 
@@ -173,10 +174,9 @@ namespace ZalleDor
             try
             {
                 double OSversion = -1;
-                // Major and minor are joined as text and parsed with the current culture, so where
-                // the decimal separator is a comma the parse fails and 0 is returned, not -1; 6.1
+                // Major and minor are joined as text and parsed with the invariant culture; 6.1
                 // gives 6.1, but 6.10 would read the same as 6.1.
-                double.TryParse(Environment.OSVersion.Version.Major.ToString() + "." + Environment.OSVersion.Version.Minor.ToString(), out OSversion);
+                double.TryParse(Environment.OSVersion.Version.Major.ToString(CultureInfo.InvariantCulture) + "." + Environment.OSVersion.Version.Minor.ToString(CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out OSversion);
                 return OSversion;
             }
             catch (Exception ex)
@@ -190,7 +190,8 @@ namespace ZalleDor
         {
             try
             {
-                OpenFileDialog fileDialog = new OpenFileDialog();
+                using (OpenFileDialog fileDialog = new OpenFileDialog())
+                {
                 fileDialog.InitialDirectory = InitialDirectory;
 
                 fileDialog.Filter = Filter;
@@ -202,6 +203,7 @@ namespace ZalleDor
                 { return fileDialog.FileName; }
                 else
                 { return CancelValue; }
+                }
             }
             catch
             {
