@@ -104,15 +104,18 @@ namespace AuroraEngine
             try
             {
                 StringBuilder readBuffer = new StringBuilder();
+                Decoder decoder = this.Encoding.GetDecoder();
                 
                 bool disconnect = false;
                 while (this.Connected && !disconnect)
                 {
                     byte[] buffer = new byte[buffersize];
-                    this.stream.Read(buffer, 0, buffersize);
-                    string localString = this.Encoding.GetString(buffer).Trim(new char[1]);
-                    if (localString == "")
-                        readBuffer.Append(this.TerminalSignal);
+                    int count = this.stream.Read(buffer, 0, buffersize);
+                    char[] chars = new char[decoder.GetCharCount(buffer, 0, count)];
+                    decoder.GetChars(buffer, 0, count, chars, 0);
+                    string localString = new string(chars);
+                    if (count == 0)
+                        disconnect = true;
                     else
                         readBuffer.Append(localString);
 
@@ -129,9 +132,8 @@ namespace AuroraEngine
                         string text = readBuffer.ToString();
                         while (true)
                         {
-                            if (text == this.TerminalSignal)
+                            if (!text.Contains(this.TerminalSignal))
                             {
-                                disconnect = true;
                                 break;
                             }
                             int pos = text.IndexOf(this.TerminalSignal);
@@ -204,7 +206,10 @@ namespace AuroraEngine
                     System.Windows.Forms.Application.DoEvents();
 
                     if ((DateTime.Now - start).TotalSeconds > 60)
+                    {
+                        this.DataProcess -= Handler;
                         throw new Exception("Expected response from server not received within a reasonable timeframe");
+                    }
                 }
                 this.DataProcess -= Handler;
             }
