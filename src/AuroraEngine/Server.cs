@@ -82,7 +82,10 @@ namespace AuroraEngine
                 while (tcpListener != null)
                 { 
                     Client newClient = new Client(this.tcpListener.AcceptTcpClient(), new EventHandler(this.ClientDisconnected), new EventHandler<DataProcessEventArgs>(this.ReceivedClientData), this.TerminalSignal, this.Encoding);
-                    clientList.AddLast(newClient);
+                    lock (clientList)
+                    {
+                        clientList.AddLast(newClient);
+                    }
                     Console.WriteLine(newClient.IP?.ToString() + " connected");
                 }
             }
@@ -96,7 +99,7 @@ namespace AuroraEngine
             if (this.ServerClosed != null)
                 foreach (EventHandler Handler in this.ServerClosed.GetInvocationList())
                     if (Handler.Target is System.Windows.Forms.Control)
-                        ((System.Windows.Forms.Control)Handler.Target).Invoke(Handler, new object[] { this, null });
+                        ((System.Windows.Forms.Control)Handler.Target).BeginInvoke(Handler, new object[] { this, null });
                     else
                         Handler(this, null);
         }
@@ -133,7 +136,10 @@ namespace AuroraEngine
 
         public void CloseAllConnections()
         {
-            foreach (Client client in this.clientList.ToArray())
+            Client[] clients;
+            lock (clientList)
+                clients = this.clientList.ToArray();
+            foreach (Client client in clients)
             {
                 client.Close();
             }
@@ -141,7 +147,10 @@ namespace AuroraEngine
 
         public void WriteLine(string value)
         {
-            foreach (Client client in this.clientList.ToArray())
+            Client[] clients;
+            lock (clientList)
+                clients = this.clientList.ToArray();
+            foreach (Client client in clients)
             {
                 client.WriteLine(value);
             }
