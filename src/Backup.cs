@@ -28,6 +28,7 @@ namespace ZalleDor
         /// </summary>
         public static void BackupOnClose()
         {
+            lock (backupLock)
             if (needToBackup == true)
             {
                 // On close the default copy follows backupOnClose, not primaryBackupOption, which
@@ -55,6 +56,7 @@ namespace ZalleDor
         /// </summary>
         public static void PrimaryBackup()
         {
+            lock (backupLock)
             try
             {
                 ApplicationPath.CreateDirectory(MainWorker.userPathSettings + @"\Backup\" + DateTime.Now.ToString("yyyy"));
@@ -166,6 +168,7 @@ namespace ZalleDor
         /// </summary>
         private static void BackupBackgroundThread()
         {
+            lock (backupLock)
             if (needToBackup == true)
             {
                 if (primaryBackupOption == true)
@@ -377,6 +380,8 @@ namespace ZalleDor
         static string ADIFData = "";
 
         private static String ADIFDataFull = "";
+
+        private static readonly object backupLock = new object();
 
 
 
