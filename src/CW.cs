@@ -591,12 +591,12 @@ namespace ZalleDor
                 }
                 else
                 {
-                    // A lone backspace removes the last queued character instead of being sent. q
-                    // is then "", so the empty-text branch below stops all sending.
+                    // A lone backspace removes the last queued character instead of being sent,
+                    // and the rest of the queue keeps sending.
                     if (CWBuffer.Length > 0 && q == "\b")
                     {
                         CWBuffer = CWBuffer.Substring(0, CWBuffer.Length - 1);
-                        q = "";
+                        return;
                     }
 
                     // For local and Winkey keying, empty text means stop.
