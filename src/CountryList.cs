@@ -35,10 +35,11 @@ namespace ZalleDor
         /// </summary>
         static public void OpenCountryListFile(string filePath)
         {
-            // countryCounterUnique and countryExactMatchRequired are not reset, so a second load
-            // keeps old exact-match flags and appends to the unique list, which was already shrunk
-            // by the first load.
+            // The unique list is reallocated because a previous load shrank it; exact-match flags
+            // are set for each row as it is written.
             countryCounter = 0;
+            countryCounterUnique = 0;
+            countryNameUnique = new string[countryName.Length];
             try
             {
                 foreach (string fileRead in FileFunctions.ReadAsciiFile(filePath,true))
@@ -46,6 +47,7 @@ namespace ZalleDor
                     try
                     {
                         List<string> dataRead = StringFunctions.ParseCommaDelimitedData(fileRead);
+                        countryExactMatchRequired[countryCounter] = false;
 
                         if (dataRead[0].Length > 0)
                         {
@@ -84,7 +86,7 @@ namespace ZalleDor
                         {
                             MessageBox.Show("The current country list size exceeds this version's array capacity and can not be fully loaded.  Please upgrade to the latest version of this software so that you can load the entire country list.  Upgrades are free to registered users.",
                                            "Country List Capacity Exceeded", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                            return;
+                            break;
                         }
                     }
                     catch (System.Exception e)
@@ -93,7 +95,7 @@ namespace ZalleDor
                         // overwrites the partly written slot.
                         if (MessageBox.Show(e.Message + "\r\n\r\nError processing country file on prefix: " + countryPrefix[countryCounter] + " Record: " + countryCounter + "\r\n\r\nLine Read: " + fileRead + "\r\n\r\n" + filePath + "\r\n\r\nDo you want to continue loading country data?",
                            "Error Reading Country File", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.No)
-                        { return; }
+                        { break; }
                     }
                  
                 }
@@ -147,23 +149,25 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// The Hdg and Miles headers have no data here; the seven values fill the columns from
-        /// Prefix onward, with the record number in the first column.
+        /// The Hdg and Miles headers have no data here and are left empty; the values fill the
+        /// columns from Prefix onward, with the record number in the first column.
         /// </summary>
         static public void PopulateListview(ListView l)
         {
             l.Items.Clear();
-            string[] dataOut = new string[7];
+            string[] dataOut = new string[9];
 
             for (int i = 0; i < countryCounter; i++)
             {
                 dataOut[0] = countryPrefix[i];
                 dataOut[1] = countryName[i];
                 dataOut[2] = countryContinent[i];
-                dataOut[3] = countryLongitude[i].ToString();
-                dataOut[4] = countryLatitude[i].ToString();
-                dataOut[5] = countryITUZone[i];
-                dataOut[6] = countryCQZone[i];
+                dataOut[3] = "";
+                dataOut[4] = "";
+                dataOut[5] = countryLongitude[i].ToString();
+                dataOut[6] = countryLatitude[i].ToString();
+                dataOut[7] = countryITUZone[i];
+                dataOut[8] = countryCQZone[i];
 
                 ListviewManager.AddItem(l, Convert.ToString(i + 1), dataOut);
             }
