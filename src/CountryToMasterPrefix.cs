@@ -20,8 +20,8 @@ namespace ZalleDor
                 //download from internet
                 try
                 {
-                    System.Net.WebClient client = new System.Net.WebClient();
-                    client.DownloadFile("HTTP://www.downloads.example/downloads/CountryToMasterPrefix.txt", MainWorker.userPathShared + @"\CountryToMasterPrefix.txt");
+                    using (System.Net.WebClient client = new System.Net.WebClient())
+                        client.DownloadFile("HTTP://www.downloads.example/downloads/CountryToMasterPrefix.txt", MainWorker.userPathShared + @"\CountryToMasterPrefix.txt");
                 }
                 catch { }
             }
