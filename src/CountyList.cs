@@ -26,6 +26,7 @@ namespace ZalleDor
         static public string[] CStateTrackAbbr = new string[60];    //60 is just above the Section Count in the system
         static public int[] CStateStart = new int[60];
         static public int[] CStateCount = new int[60];
+        static private bool countyListDownloaded = false;
 
 
         /// <summary>
@@ -37,9 +38,10 @@ namespace ZalleDor
             // This runs before reading so a newly downloaded file is the one that gets loaded.
             CheckIfLatestCountyList();    //Auto update the county list if it has been updated since last downloaded
 
-            // CStateTrackCount is not reset here, so loading a second time appends new state
-            // groups after the old ones.
+            // CStateTrackCount is reset here, so loading a second time replaces the old state
+            // groups.
             countyCounter = 0;  //Set as global
+            CStateTrackCount = -1;
 
             try
             {
@@ -51,9 +53,8 @@ namespace ZalleDor
                 {
                     List<string> delimitedString = StringFunctions.ParseCommaDelimitedData(line);
 
-                    // An empty or one-character first field throws here, which silently stops the
-                    // rest of the load.
-                    if (delimitedString[0].Substring(0, 2) == Constants.StateParty)
+                    // An empty or one-character first field is skipped.
+                    if (delimitedString[0].Length >= 2 && delimitedString[0].Substring(0, 2) == Constants.StateParty)
                     {
                         CStateCountyCombind[countyCounter] = delimitedString[0];
                         CState[countyCounter] = delimitedString[0].Substring(0, 2);
@@ -77,7 +78,10 @@ namespace ZalleDor
 
 
             }
-            catch { }
+            catch (System.Exception ExceptionObj)
+            {
+                MessageBox.Show(ExceptionObj.Message, "Error Loading County List", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
 
 
         }//OpenCountyListFile
@@ -93,10 +97,12 @@ namespace ZalleDor
                 // date that differs from the stored one starts a download.
                 if (webListUpdated.Length > 0 && Variables.LastStateQSOCountyListDownloadDate != webListUpdated)
                 {
+                    countyListDownloaded = false;
                     DownloadLatestCountyList();
-                    // The stored date is updated even if the download failed, because that failure
-                    // is only shown in a message box.
-                    Variables.LastStateQSOCountyListDownloadDate = webListUpdated;  //This is passed in the Udpater.exe to be saved in the userDirectory
+                    // The stored date is updated only when the download succeeded; a failure is
+                    // shown in a message box.
+                    if (countyListDownloaded)
+                        Variables.LastStateQSOCountyListDownloadDate = webListUpdated;  //This is passed in the Udpater.exe to be saved in the userDirectory
                 }
             }
             catch { }
@@ -117,6 +123,7 @@ namespace ZalleDor
 
 
                 myWebClient.DownloadFile(download, localFileName);
+                countyListDownloaded = true;
             }
             catch (System.Exception ExceptionObj)
             {
