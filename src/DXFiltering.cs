@@ -753,6 +753,7 @@ namespace ZalleDor
                             }
                             if (counterSpot > -1)
                                 counterSpot--;
+                            i--;
 
                         }
                     }
