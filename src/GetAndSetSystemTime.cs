@@ -61,19 +61,22 @@ namespace ZalleDor
 
         public static DateTime GetCurrentSystemDateFormatted()
         {
-            string tempDate = GetSystemTime().Year.ToString() + "/" + GetSystemTime().Month.ToString() + "/" + GetSystemTime().Day.ToString();
+            var now = GetSystemTime();
+            string tempDate = now.Year.ToString() + "/" + now.Month.ToString() + "/" + now.Day.ToString();
             return Convert.ToDateTime(tempDate);
         }
 
         public static DateTime GetCurrentSystemTimeFormatted()
         {
-            string tempTime = GetSystemTime().Hour.ToString() + ":" + GetSystemTime().Minute.ToString() + ":" + GetSystemTime().Second.ToString();
+            var now = GetSystemTime();
+            string tempTime = now.Hour.ToString() + ":" + now.Minute.ToString() + ":" + now.Second.ToString();
             return Convert.ToDateTime(tempTime);
         }
 
         public static DateTime GetCurrentSystemDateAndTimeFormatted()
         {
-            string temp = GetSystemTime().Year.ToString() + "/" + GetSystemTime().Month.ToString() + "/" + GetSystemTime().Day.ToString() + " " + GetSystemTime().Hour.ToString() + ":" + GetSystemTime().Minute.ToString() + ":" + GetSystemTime().Second.ToString();
+            var now = GetSystemTime();
+            string temp = now.Year.ToString() + "/" + now.Month.ToString() + "/" + now.Day.ToString() + " " + now.Hour.ToString() + ":" + now.Minute.ToString() + ":" + now.Second.ToString();
             return Convert.ToDateTime(temp);
         }
 
@@ -123,6 +126,10 @@ namespace ZalleDor
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                process.Dispose();
             }
         }
     }
