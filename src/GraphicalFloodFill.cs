@@ -82,7 +82,7 @@ namespace ZalleDor
 
                 BitmapData bmd = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadWrite, bmp.PixelFormat);
                 Color org = GetPixel(pos, bmd);
-                if (org.A == color.A && org.B == color.B && org.G == color.G && org.R == color.R)
+                if (org.B == color.B && org.G == color.G && org.R == color.R)
                 {
                     bmp.UnlockBits(bmd);
                     return bmp;
