@@ -132,7 +132,7 @@ namespace ZalleDor
         {
             try
             {
-                // Values exactly on a whole degree are nudged down by 0.001. Without this, a point
+                // Values exactly on a whole degree are nudged by 0.001, longitude down and latitude up. Without this, a point
                 // on a boundary could fall into the neighbouring square.
                 if ((qLong % 1.0) == 0.0)
                 {
@@ -140,7 +140,7 @@ namespace ZalleDor
                 }
                 if ((qLat % 1.0) == 0.0)
                 {
-                    qLat -= 0.001;
+                    qLat += 0.001;
                 }
                 int latField = 0;
                 int longSquare = 0;
