@@ -10,7 +10,7 @@ namespace ZalleDor
             for (int i = c.Controls.Count - 1; i > -1; i--)
             {
                 double xValue = c.Width * ((double)n / (c.Controls.Count + 1d));
-                c.Controls[i].Left = (int)xValue;
+                c.Controls[i].Left = (int)(xValue - c.Controls[i].Width / 2d);
                 n++;
             }
         }
