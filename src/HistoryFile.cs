@@ -303,8 +303,8 @@ namespace ZalleDor
 
 
                 // Every field is wrapped in double quotes and joined with "," so the columns match
-                // the parser used when reading. A value that contains a quote itself is written
-                // without escaping.
+                // the parser used when reading. A quote inside a value is left out, as the
+                // parser drops it too, so the row keeps its columns.
                 string q = '"'.ToString();
                 string c = ",";
                 string qcq = q + c + q;
@@ -322,26 +322,26 @@ namespace ZalleDor
                     // only place they are removed.
                     if (HistoryFileList.HFList[i].Call != null && HistoryFileList.HFList[i].Call.Length > 0)
                     {
-                        file.Append(q + HistoryFileList.HFList[i].Call + qcq);
-                        file.Append(HistoryFileList.HFList[i].DateQSO + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldPrecedence + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldCheck + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldSection + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldClass + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldClassWFD + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldSpcNum + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldName + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldState + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldCounty + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldGrid + qcq);
-                        file.Append(HistoryFileList.HFList[i].fld1010 + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldCWOps + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldPower + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldFut3 + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldFut4 + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldFut5 + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldFut6 + qcq);
-                        file.Append(HistoryFileList.HFList[i].fldFut7 + q + "\r\n");
+                        file.Append(q + QuoteSafe(HistoryFileList.HFList[i].Call) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].DateQSO) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldPrecedence) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldCheck) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldSection) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldClass) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldClassWFD) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldSpcNum) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldName) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldState) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldCounty) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldGrid) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fld1010) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldCWOps) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldPower) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldFut3) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldFut4) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldFut5) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldFut6) + qcq);
+                        file.Append(QuoteSafe(HistoryFileList.HFList[i].fldFut7) + q + "\r\n");
                     }
                 }
 
@@ -362,6 +362,11 @@ namespace ZalleDor
                 // Errors are shown to the operator, and the file may be left unwritten.
                 MessageBox.Show(e.Message, "Error Creating Histroy File");
             }
+        }
+
+        private static string QuoteSafe(string value)
+        {
+            return value == null ? "" : value.Replace("\"", "");
         }
 
         /// <summary>
