@@ -1027,7 +1027,7 @@ namespace ZalleDor
                     for (int i = 0; i < s.Length; i++)
                     {
                         char c = s[i];
-                        if (c < 64 || c > 90)
+                        if (c < 65 || c > 90)
                         {
                             AnyOutOfBounds = true;
                             break;
@@ -1369,7 +1369,7 @@ namespace ZalleDor
                 insertRow[1] = DXSpotsList.DXSpotslist[i].dxFrequency;
                 insertRow[2] = DXSpotsList.DXSpotslist[i].dxQTH;
                 insertRow[3] = DXSpotsList.DXSpotslist[i].dxStatus;
-                insertRow[4] = "de: " + DXSpotsList.DXSpotslist[i].dxContinent + " " + DXSpotsList.DXSpotslist[i].dxComments;
+                insertRow[4] = "de: " + DXSpotsList.DXSpotslist[i].dxFrom + " " + DXSpotsList.DXSpotslist[i].dxComments;
                 insertRow[5] = DXSpotsList.DXSpotslist[i].dxPrefix;
                 insertRow[6] = DXSpotsList.DXSpotslist[i].dxDateTime2;
                 FormFunctions.SetAddTextListViewItem(f, l, insertDateTime, insertRow);
@@ -1486,6 +1486,7 @@ namespace ZalleDor
             if (ListingNow)
             {
                 NeedToList = true;
+                FormFunctions.SetUDBeginEndListView(f, l, false);
                 return;
             }
             FormFunctions.SetInsertAddTextListViewItem(f, l, LviewItem, 0);
@@ -1880,6 +1881,8 @@ namespace ZalleDor
 
                         try
                         {
+                            int PreviousLoadedPrimaryKey = LastLoadedPrimaryKey;
+                            int PreviousLoadedPrimaryKeyNumberIncrement = LastLoadedPrimaryKeyNumberIncrement;
                             LastLoadedPrimaryKey = 0;
                             LastLoadedPrimaryKeyNumberIncrement = 0;
                             if (ds.Tables[0].Rows.Count > 0)
@@ -1899,6 +1902,11 @@ namespace ZalleDor
                                 // Redo totals and count from memory and not file for speed.
                                 ScoreTotalsRefreshFromRam();
                                 LastLoadedPrimaryKeyNumberIncrement = LastLoadedPrimaryKey;
+                            }
+                            else
+                            {
+                                LastLoadedPrimaryKey = PreviousLoadedPrimaryKey;
+                                LastLoadedPrimaryKeyNumberIncrement = PreviousLoadedPrimaryKeyNumberIncrement;
                             }
                         }
                         catch (Exception ex)
@@ -2775,13 +2783,13 @@ namespace ZalleDor
                 if (PrimaryFile.ToLower().IndexOf(".mdb") > -1)
                 {
                     string TempFile = PrimaryFile.ToLower().Replace(".mdb", ".tmp");
-                    if (ApplicationPath.FileExists(PrimaryFile))
-                    {
-                        // Delete the old file (no erase backups).
-                        ApplicationPath.DeleteFile(PrimaryFile);
-                    }
                     if (ApplicationPath.FileExists(TempFile))
                     {
+                        if (ApplicationPath.FileExists(PrimaryFile))
+                        {
+                            // Delete the old file (no erase backups).
+                            ApplicationPath.DeleteFile(PrimaryFile);
+                        }
                         // Name the nw file the original.
                         ApplicationPath.RenameFile(TempFile, PrimaryFile);
                     }
