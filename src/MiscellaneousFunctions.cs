@@ -678,7 +678,7 @@ namespace ZalleDor
                             RigInterface.strFrequency = "";
                         }
                     }
-                    TelvalinExtensions.worldMap.AddMarker(lat, lng, call, fly, CalcMilliseconds(Variables.WorldMapRedPinMinutesDuration), isQTH, drawLineFromQTH, focusOnLine, pinColor, null, null, freq, band, mode, null);
+                    TelvalinExtensions.worldMap.AddMarker(lat, lng, call, fly, (int)fadeOutDuration, isQTH, drawLineFromQTH, focusOnLine, pinColor, null, null, freq, band, mode, null);
                 }
             }
             catch { }
