@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.Net;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -359,6 +360,10 @@ namespace ZalleDor
 						}
 						stringBuilder.Append("</CMD>");
 						Send(stringBuilder.ToString());
+						if (!APIClient.Connected)
+						{
+							throw new Exception("The connection was lost after " + i + " of " + QSOList.QSOlist.Count + " records were sent.");
+						}
 					}
 					// The count shown is the number of records sent; the host drops duplicates on
 					// its side, so fewer may be added.
@@ -636,7 +641,7 @@ namespace ZalleDor
 						}
 					}
 				}
-				double.TryParse(digits, out value);
+				double.TryParse(digits, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 				return value;
 			}
 			catch
