@@ -19,8 +19,9 @@ namespace ZalleDor
 
             // Get time from server
             var addresses = Dns.GetHostEntry(ntpServer).AddressList;
-            var ipEndPoint = new IPEndPoint(addresses[0], 123);
-            using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
+            var address = Array.Find(addresses, a => a.AddressFamily == AddressFamily.InterNetwork) ?? addresses[0];
+            var ipEndPoint = new IPEndPoint(address, 123);
+            using (Socket socket = new Socket(ipEndPoint.AddressFamily, SocketType.Dgram, ProtocolType.Udp))
             {
                 socket.Connect(ipEndPoint);
                 socket.ReceiveTimeout = 3000;
