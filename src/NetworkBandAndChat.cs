@@ -373,7 +373,7 @@ namespace ZalleDor
 
                         if (iStart > -1 && buffer.Length > 5)
                         {
-                            iEnd = buffer.ToString().IndexOf("<EOR>");
+                            iEnd = buffer.ToString().IndexOf("<EOR>", iStart + 5);
                         }
                     }
                 }
@@ -593,7 +593,10 @@ namespace ZalleDor
 
             try
             {
-                RemoveOldEntries();
+                lock (this)
+                {
+                    RemoveOldEntries();
+                }
                 UpdateNetworkforBandAndMode();
                 if (!client.Connected)
                 {
