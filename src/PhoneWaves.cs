@@ -333,7 +333,7 @@ namespace ZalleDor
                 {
                     tString = F1String;
                     // F1 alone starts the repeat cycle, and only when a delay is set.
-                    if (RepeatDelay > 0) { RepeatOn = true; }
+                    if (RepeatDelay > 0) { if (NAudioDevice.PlaybackState == PlaybackState.Playing) { NAudioStop(); Application.DoEvents(); } RepeatOn = true; }
                 }
                 else if (FKey == "F2") { tString = F2String; }
                 else if (FKey == "F3") { tString = F3String; }
