@@ -792,9 +792,9 @@ namespace ZalleDor
             if (buffer.Length > 2)
                 {
                 int position;
-                // IndexOf returns -1 if "MD" is missing, and then the character at index 1 of the
-                // buffer is read as the mode.
+                // IndexOf returns -1 if "MD" is missing, and then the reply is ignored.
                 position = buffer.IndexOf("MD");
+                if (position < 0 || buffer.Length < position + 3) return;
                 strMode = buffer.Substring(position + 2, 1);
 
                 //common to kenwood and elecraft pass through to subroutine
@@ -1504,7 +1504,7 @@ namespace ZalleDor
                     {
                     // The text after "@AF" up to the carriage return is in Hz and converted to
                     // MHz.
-                    strFrequency = buffer.Substring(position + 3, positionOfLastChar - 3);
+                    strFrequency = buffer.Substring(position + 3, positionOfLastChar - (position + 3));
                     Double.TryParse(strFrequency, out numFrequency);
                     numFrequency = (numFrequency / 1000000) + TransverterOffset;
                     strFrequency = numFrequency.ToString("N5");
@@ -2055,7 +2055,7 @@ namespace ZalleDor
                         case "Ten Tec Eagle":
                         case "Ten Tec Argonaut VI":
                             GeneralDelay(205);
-                            comPort.Write("*AF" + qfrequencyChange.ToString().Trim() + "\r");
+                            comPort.Write("*AF" + Math.Round(qfrequencyChange * 1000000, 0).ToString().Trim() + "\r");
                             break;
 
                         case "Yaesu - Older":
@@ -2148,6 +2148,7 @@ namespace ZalleDor
                 }
             catch
                 {
+                if (aTimer != null && comPort.IsOpen == true) aTimer.Enabled = true;
                 }
             }
 
@@ -2347,6 +2348,7 @@ namespace ZalleDor
                 }
             catch
                 {
+                if (qfrequencyChange == 1 && aTimer != null && comPort.IsOpen == true) aTimer.Enabled = true;
                 }
             }
 
@@ -2776,9 +2778,9 @@ namespace ZalleDor
                     case "Ten Tec Argonaut VI":
                     case "Ten Tec Omni VI":
                     case "Ten Tec Omni VII":
-                        // This is sent as literal text as it stands, with no hex conversion.
-                        hexMe = "2A 54 4B 0D\r";
-                        comPort.Write(hexMe);
+                        // The hex pairs are converted to characters before sending.
+                        hexMe = "2A 54 4B 0D";
+                        comPort.Write(StringFunctions.HexValuesSplitAndCreateCharacters(hexMe));
                         break;
 
                     case "Yaesu - Older":
@@ -2871,8 +2873,8 @@ namespace ZalleDor
                     case "Ten Tec Argonaut VI":
                     case "Ten Tec Omni VI":
                     case "Ten Tec Omni VII":
-                        hexMe = "2A 54 55 0D\r";
-                        comPort.Write(hexMe);
+                        hexMe = "2A 54 55 0D";
+                        comPort.Write(StringFunctions.HexValuesSplitAndCreateCharacters(hexMe));
                         break;
 
                     case "Yaesu - Older":
@@ -2961,7 +2963,7 @@ namespace ZalleDor
                 if (Rig.Length == 0 || ApplicationPath.FileExists(Rig) == false)
                     {
                     SystemSounds.Beep.Play();
-                    lblDialogue.Text = "Rig " + (Variables.LastRigToggled + 1).ToString() + " NOT FOUND!";
+                    if (lblDialogue != null) lblDialogue.Text = "Rig " + (Variables.LastRigToggled + 1).ToString() + " NOT FOUND!";
                     freql.Text = "Rig?";
                     return;
                     }
@@ -2981,7 +2983,7 @@ namespace ZalleDor
 
                 //Step 3: load new settings and open port
                 LoadRigInterfaceSettings(Rig);
-                lblDialogue.Text = "Rig " + (Variables.LastRigToggled + 1).ToString() + " selected = "  + RigName + "     File Name = " + StringFunctions.GetFileNameFromFilePath(Rig);
+                if (lblDialogue != null) lblDialogue.Text = "Rig " + (Variables.LastRigToggled + 1).ToString() + " selected = "  + RigName + "     File Name = " + StringFunctions.GetFileNameFromFilePath(Rig);
                 System.Windows.Forms.Application.DoEvents();
 
                 // The port is opened only after settings load, so it opens with the new rig's
