@@ -84,7 +84,7 @@ namespace ZalleDor
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Unable to Install.", ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(ex.Message, "Unable to Install.", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
