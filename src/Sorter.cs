@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace ZalleDor
@@ -31,8 +32,11 @@ namespace ZalleDor
 
             if (NumericSort == true)
             {
-                float fl1 = float.Parse(l1.SubItems[Column].Text);
-                float fl2 = float.Parse(l2.SubItems[Column].Text);
+                float fl1, fl2;
+                if (!float.TryParse(l1.SubItems[Column].Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out fl1))
+                    float.TryParse(l1.SubItems[Column].Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fl1);
+                if (!float.TryParse(l2.SubItems[Column].Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out fl2))
+                    float.TryParse(l2.SubItems[Column].Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out fl2);
 
                 if (Order == SortOrder.Ascending)
                 {
