@@ -29,6 +29,10 @@ namespace ZalleDor
             catch
             {
             }
+            finally
+            {
+                synthesizer.Dispose();
+            }
         }
 
         public void SpeakASynchronously(string t)

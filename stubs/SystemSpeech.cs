@@ -38,7 +38,7 @@ namespace System.Speech.Synthesis
         }
     }
 
-    public class SpeechSynthesizer
+    public class SpeechSynthesizer : IDisposable
     {
         private string voice = "en";
 
@@ -70,6 +70,10 @@ namespace System.Speech.Synthesis
                 espeak.WaitForExit();
                 aplay.WaitForExit();
             }
+        }
+
+        public void Dispose()
+        {
         }
     }
 }
