@@ -277,8 +277,8 @@ namespace ZalleDor
                 string strTemp = "http://www.supercheckpartial.com/MASTER.SCP";
                 strTemp = MainWorker.RetrieveWebsiteSettingsFunction("SUPERCHECKPARTIALLINK", strTemp);
 
-                WebClient client = new WebClient();
-                client.DownloadFile(strTemp, MainWorker.userPathShared + @"\MASTER.SCP");
+                using (WebClient client = new WebClient())
+                    client.DownloadFile(strTemp, MainWorker.userPathShared + @"\MASTER.SCP");
 
                 MessageBox.Show("Success!  The Super Check Partial file MASTER.SCP has been successfully downloaded.", "Super Check Partial File Successfully Downloaded!");
                 OpenSCPFile();
