@@ -145,7 +145,9 @@ namespace ZalleDor
             {
                 path = key.GetValue("InstallPath", path);
                 versionString = key.GetValue("Version", versionString);
+                key.Dispose();
             }
+            register.Dispose();
 
             if (path == null || requiredVersion > new Version(versionString.ToString()))
             {
