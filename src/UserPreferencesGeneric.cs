@@ -112,6 +112,11 @@ namespace ZalleDor
                 TagEndToSearch = "</" + TagToSearch + ">";
 
                 int endtagnew = preferenceData.IndexOf(TagEndToSearch, endTag);
+                if (endtagnew == -1)
+                {
+                    searchstring = endTag;
+                    continue;
+                }
 
                 searchstring = endtagnew + TagEndToSearch.Length;
 
@@ -177,6 +182,7 @@ namespace ZalleDor
                     try
                     {
                         sw.Write(preferenceData.ToString());
+                        iterationcounter = 0;
                         sw.Close();
                         sw.Dispose();
                     }
