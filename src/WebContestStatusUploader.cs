@@ -36,11 +36,12 @@ namespace ZalleDor
         public static int MinuteCounter = 0;
         public static string forecolor = "Black";
         public static string backcolor = "LightBlue";
+        private static System.Threading.Thread _callworkerthread = null;
 
         /// <summary>
         /// Saves two files. The per-user file holds every setting. The shared file holds only the
         /// FTP details, so another profile that has none of its own can pick them up in
-        /// LoadPreferences. Any failure is swallowed, so nothing tells the user a save failed.
+        /// LoadPreferences. Any failure is shown to the user in a message box.
         /// </summary>
         public static void SavePreferences()
         {
@@ -80,8 +81,9 @@ namespace ZalleDor
                 xmlpath = MainWorker.userPathShared + "\\UploaderSettingsShared.xml";
                 usershared.SaveSettingsFile(xmlpath);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show("Unable to save uploader settings: " + ex.Message, "Save Failed", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -182,8 +184,8 @@ namespace ZalleDor
         }
 
         /// <summary>
-        /// Any failure while building or writing is swallowed, so the upload that follows sends
-        /// whatever fdstatus.html was already on disk.
+        /// Any failure while building or writing is passed on to the caller, so no upload follows
+        /// it.
         /// </summary>
         private static void CreateHTMLFile()
         {
@@ -374,6 +376,7 @@ namespace ZalleDor
             }
             catch
             {
+                throw;
             }
         }
 
@@ -489,14 +492,14 @@ namespace ZalleDor
                         // UploadFrequency is a count of minutes compared against ticks, so a value
                         // of 3 uploads on every third tick. Any value of 1 or less uploads on
                         // every tick.
-                        if (MinuteCounter >= UploadFrequency)
+                        if (MinuteCounter >= UploadFrequency && (_callworkerthread == null || !_callworkerthread.IsAlive))
                         {
                             MinuteCounter = 0;
 
                             // Builds the files and uploads them on a new thread so the FTP
-                            // transfer doesn't hold up the tick. Nothing stops a second thread
-                            // from starting while an earlier one is still writing fdstatus.html.
-                            System.Threading.Thread _callworkerthread = new System.Threading.Thread(WorkThreadFunction);
+                            // transfer doesn't hold up the tick. A new thread starts only once the
+                            // earlier one has finished.
+                            _callworkerthread = new System.Threading.Thread(WorkThreadFunction);
                             _callworkerthread.Start();
                         }
                     }
