@@ -269,7 +269,10 @@ namespace ZalleDor
             {
                 stOut.Write(querystring);
             }
-            catch { }
+            catch (Exception e)
+            {
+                return e.Message;
+            }
             finally
             {
                 stOut.Close();
