@@ -21,13 +21,15 @@ namespace ZalleDor
                 request.Timeout = MillisecondTimeoutInterval;
                 if (ApplicationPath.getWindowsVersion() > 6.0)
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(EncodingType));
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(EncodingType)))
+                {
                 StringBuilder stringBuilder = new StringBuilder();
                 stringBuilder.Append(reader.ReadToEnd());
                 reader.Close();
                 response.Close();
                 return stringBuilder.ToString();
+                }
             }
             catch (Exception ex)
             {
@@ -190,7 +192,7 @@ namespace ZalleDor
             }
             memStream.Write(boundarybytes, 0, boundarybytes.Length);
 
-            string headerTemplate = "Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\n Content-Type: application/octet-stream\r\n\r\n";
+            string headerTemplate = "Content-Disposition: form-data; name=\"{0}\"; filename=\"{1}\"\r\nContent-Type: application/octet-stream\r\n\r\n";
             for (int i = 0; i < files.Length; i++)
             {
                 string header = string.Format(headerTemplate, "uplTheFile", files[i]);
@@ -209,6 +211,10 @@ namespace ZalleDor
                 memStream.Write(boundarybytes, 0, boundarybytes.Length);
                 fileStream.Close();
             }
+
+            memStream.SetLength(memStream.Length - 2);
+            byte[] trailerbytes = System.Text.Encoding.ASCII.GetBytes("--\r\n");
+            memStream.Write(trailerbytes, 0, trailerbytes.Length);
 
             httpWebRequest.ContentLength = memStream.Length;
 
