@@ -117,10 +117,8 @@ namespace ZalleDor
                     Int32.TryParse(upg.GetUserPerferences("TelnetDataSource", ""), out this.TelnetDatasource);
                     // The out target is a static field elsewhere, so this load also changes the
                     // spot window sizing for every instance.
-                    float.TryParse(upg.GetUserPerferences("TelnetControlSize", ""), out ResizeDXSpotting.ControlSizeToForm);
-                    // Only negative sizes are replaced; a failed parse leaves 0, which passes
-                    // through unchanged.
-                    if (ResizeDXSpotting.ControlSizeToForm < 0) { ResizeDXSpotting.ControlSizeToForm = .12F; }
+                    // A missing or unreadable size and negative sizes are replaced; a saved 0 is kept.
+                    if (!float.TryParse(upg.GetUserPerferences("TelnetControlSize", ""), out ResizeDXSpotting.ControlSizeToForm) || ResizeDXSpotting.ControlSizeToForm < 0) { ResizeDXSpotting.ControlSizeToForm = .12F; }
                     bool.TryParse(upg.GetUserPerferences("TelnetKeepAliveEnabled", ""), out this.KeepAliveEnabled);
                     bool.TryParse(upg.GetUserPerferences("TelnetcontAFDisplay", ""), out this.contAFDisplay);
                     bool.TryParse(upg.GetUserPerferences("TelnetcontASDisplay", ""), out this.contASDisplay);
@@ -211,6 +209,7 @@ namespace ZalleDor
             }
             catch
             {
+                if (tcpClient != null) { tcpClient.Close(); }
                 return (0);
             }
         }
@@ -234,15 +233,15 @@ namespace ZalleDor
                 {
                     if (networkStream.DataAvailable)
                     { 
-                    // The buffer is one byte larger than a read can fill and is decoded whole, so
-                    // the result carries trailing NUL characters past the received bytes.
+                    // The buffer is one byte larger than a read can fill; only the bytes actually
+                    // received are decoded.
                     byte[] myReadBuffer = new byte[tcpClient.ReceiveBufferSize + 1];
                     // Only the first read is returned; any remaining data is left for the next
                     // timer tick.
                     while (networkStream.DataAvailable)
                     {
-                        networkStream.Read(myReadBuffer, 0, Convert.ToInt32(tcpClient.ReceiveBufferSize));
-                            return System.Text.Encoding.ASCII.GetString(myReadBuffer);
+                        int bytesRead = networkStream.Read(myReadBuffer, 0, Convert.ToInt32(tcpClient.ReceiveBufferSize));
+                            return System.Text.Encoding.ASCII.GetString(myReadBuffer, 0, bytesRead);
                     }
                     }
                     else
@@ -282,6 +281,7 @@ namespace ZalleDor
                     if (myCompleteMessage == "\xFFFF") // Check for EOF
                     {
                         TelnetClose();
+                        return;
                     }
 
                     if (myCompleteMessage != null && myCompleteMessage.Length > 0)
