@@ -731,7 +731,7 @@ namespace ZalleDor
                     lblF2.Left = lblV2.Left - lblF2.Width / 2;
                     lblF3.Left = lblV3.Left - lblF3.Width / 2;
                     lblF4.Left = lblV4.Left - lblF4.Width / 2;
-                    lblF5.Left = lblV5.Left - lblF2.Width;
+                    lblF5.Left = lblV5.Left - lblF5.Width;
                     lblF1.Top = lblV1.Top + lblV1.Height + 3;
                     lblF2.Top = lblF1.Top;
                     lblF3.Top = lblF1.Top;
@@ -1073,6 +1073,10 @@ namespace ZalleDor
             FormResize.SaveFormLocationAndSize(this, MainWorker.userPathSettings +
                "\\" + this.Name + ".xml", false);
             // End ls008
+
+            MainWorker.UpdatedListNote -=
+                new MainWorker.NoteListUpdated(MainWorker_UpdatedListNote);
+            MainWorker.CompletedEnter -= new MainWorker.EnterComplete(EnterEvent);
         } // End frmBandMap_FormClosed
 
         // Start li007
@@ -1243,6 +1247,7 @@ namespace ZalleDor
                 frm.ShowDialog();
                 upperlimit = frm.upper;
                 lowerlimit = frm.lower;
+                frm.Dispose();
                 lblZoom.Text = "Zoom: " + lowerlimit.ToString("N3") + " - " +
                     upperlimit.ToString("N3");
                 FollowRange = upperlimit - lowerlimit;
