@@ -25,6 +25,8 @@ public class frmDXSpotsLarge : Form
 
     private int sortColumn = -1;
 
+    private readonly object spotLock = new object();
+
     private TextBox CallField = new TextBox();
 
     private TextBox FrequencyField = new TextBox();
@@ -119,6 +121,8 @@ public class frmDXSpotsLarge : Form
 
     private void ProcessData(ListViewItem lv)
     {
+        lock (spotLock)
+        {
         try
         {
             // This keeps the list near 200 rows. At 200 items, the row at index 199 is removed
@@ -141,6 +145,7 @@ public class frmDXSpotsLarge : Form
         }
         catch
         {
+        }
         }
     }
 
@@ -412,6 +417,9 @@ public class frmDXSpotsLarge : Form
 
     private void lvDXSpotLarge_MouseMove(object sender, MouseEventArgs e)
     {
+        chkStayOnTop.Visible = true;
+        tmrLabelDisplay.Stop();
+        tmrLabelDisplay.Start();
     }
 
     private void lvDXSpotLarge_ColumnClick(object sender, ColumnClickEventArgs e)
