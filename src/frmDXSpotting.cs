@@ -62,8 +62,10 @@ namespace ZalleDor
                 // Close is cancelled by FormClosing, so Done only hides the window.
                 this.Close();
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show("The DX spotting settings could not be saved.\r\n\r\n" + ex.Message, "Settings Not Saved", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         private void SaveSettings()
