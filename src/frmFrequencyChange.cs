@@ -14,7 +14,7 @@ namespace ZalleDor
 
         private void button1_Click(object sender, EventArgs e)
             {
-            Dispose();
+            Close();
             }
         private void btnSend_Click(object sender, EventArgs e)
             {
