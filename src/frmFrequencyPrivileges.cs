@@ -105,7 +105,14 @@ namespace ZalleDor
                 // pool. The loop runs backwards so removals don't shift the indexes still to be
                 // visited.
                 if (Controls[j].Name.Length > 6)
-                    if (Controls[j].Name.Substring(0, 7) == "lblBand") Controls.Remove(Controls[j]);
+                    if (Controls[j].Name.Substring(0, 7) == "lblBand")
+                    {
+                        Control removed = Controls[j];
+                        Font removedFont = removed.Font;
+                        Controls.Remove(removed);
+                        removed.Dispose();
+                        if (removedFont != Font) removedFont.Dispose();
+                    }
             }
 
             Rectangle monitorRes = Screen.PrimaryScreen.WorkingArea;
@@ -591,6 +598,7 @@ namespace ZalleDor
                     FormFunctions.SetControlVisibility(this, BandMapLabelArray[LabelCount], true);
                     FormFunctions.BringControlToFrontItem(this, BandMapLabelArray[LabelCount]);
                 }
+                else FormFunctions.SetControlVisibility(this, BandMapLabelArray[LabelCount], false);
             }
             catch (Exception)
             { }
