@@ -134,6 +134,8 @@ namespace ZalleDor
             Graphics g = this.CreateGraphics();
             Pen myPen = new Pen(System.Drawing.Color.Gray, 1);
             myPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+            try
+            {
 
             // Each dotted gridline crosses the axis width at the vertical middle of its Y label.
             // The labels are 16 high, so the line sits 8 pixels below each label's top.
@@ -157,7 +159,7 @@ namespace ZalleDor
                 Boolean endParsed = DateTime.TryParse(QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldDateStr + " " + QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldTimeOnStr, out EndDate);
                 if (startParsed)
                 {
-                    if (endParsed)
+                    if (endParsed && EndDate != StartDate)
                     {
 
                         TimeSpan ts = EndDate - StartDate;
@@ -260,6 +262,7 @@ namespace ZalleDor
                             // The segment ending at contact i takes that contact's mode colour
                             // from the legend label. Any mode other than CW or PH uses the DIG
                             // colour.
+                            myPen.Dispose();
                             switch (QSOList.QSOlist[i].fldModeContest)
                             {
                                 case "CW":
@@ -311,6 +314,7 @@ namespace ZalleDor
 
                                 // The colour is that of the band being closed (currBand), not of
                                 // contact i. Bands without a legend label use the Oth colour.
+                                myPen.Dispose();
                                 switch (currBand)
                                 {
                                     case "160":
@@ -364,8 +368,12 @@ namespace ZalleDor
                 }
             }
 
-            myPen.Dispose();
-            g.Dispose();
+            }
+            finally
+            {
+                myPen.Dispose();
+                g.Dispose();
+            }
 
         } // DrawLines
 
