@@ -294,10 +294,14 @@ namespace ZalleDor
 			// window is collapsed with the Hide button.
 			Height = FullHeight;
 			FormResize.SaveFormLocationAndSize(this, MainWorker.userPathSettings + "\\" + Name + ".xml", false);
-			// Close is cancelled and the form is only hidden. This keeps the instance, its chat
-			// text and its event subscriptions alive.
-			e.Cancel = true;
-			Hide();
+			// A close by the user is cancelled and the form is only hidden. This keeps the
+			// instance, its chat text and its event subscriptions alive. Other close reasons,
+			// such as session end or application exit, are allowed through.
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				Hide();
+			}
 		}
 
 		/// <summary>
