@@ -75,6 +75,7 @@ namespace ZalleDor
 		{
 			FormResize.SaveFormLocationAndSize(this, MainWorker.userPathSettings + "\\" + Name + ".xml");
 			MainWorker.NotesListFormDisplaying = false;
+			MainWorker.UpdatedListNote -= ListItems;
 		}
 
 		private void ListItems()
