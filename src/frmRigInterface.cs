@@ -1465,6 +1465,9 @@ namespace ZalleDor {
          if (disposing && components != null) {
             components.Dispose();
          }
+         if (disposing && RFI != null) {
+            RFI.FrequencyData -= new RigInterface.FrequencyUpdate(DisplayFrequency);
+         }
          base.Dispose(disposing);
       }
 
@@ -3016,6 +3019,7 @@ namespace ZalleDor {
          this.Controls.Add(btnDone);
          this.Font = new Font("Arial", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
          this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
+         this.KeyPreview = true;
          this.Margin = new Padding(4);
          this.Name = "frmRigInterface";
          this.Text = "Rig Interface Setup 2.8    (Ctrl R)";
