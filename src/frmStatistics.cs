@@ -8,6 +8,7 @@ namespace ZalleDor
     public partial class frmStatistics : Form
     {
         bool formloading = true;
+        bool rebuildPending = false;
 
         public frmStatistics()
         {
@@ -923,20 +924,34 @@ namespace ZalleDor
         {
             if (!formloading)
             {
-                txtStatData.Text = "";
-                CalculateStatistics();
+                formloading = true;
+                do
+                {
+                    rebuildPending = false;
+                    txtStatData.Text = "";
+                    CalculateStatistics();
+                } while (rebuildPending);
+                formloading = false;
                 Variables.StatisticsSortOnCount = rbCount.Checked;
             }
+            else { rebuildPending = true; }
         }
 
         private void rbAlpha_CheckedChanged(object sender, EventArgs e)
         {
             if (!formloading)
             {
-                txtStatData.Text = "";
-                CalculateStatistics();
+                formloading = true;
+                do
+                {
+                    rebuildPending = false;
+                    txtStatData.Text = "";
+                    CalculateStatistics();
+                } while (rebuildPending);
+                formloading = false;
                 Variables.StatisticsSortOnCount = rbCount.Checked;
             }
+            else { rebuildPending = true; }
         }
 
         /// <summary>
@@ -1005,8 +1020,9 @@ namespace ZalleDor
                         {
                             if (newRun)
                             {
-                                endRun = ConcenateDateTime(i - 1);
-                                endQ = i - 1;
+                                int lastInRun = (freqA > 0 && freqB > 0 && freqA == freqB) ? i : i - 1;
+                                endRun = ConcenateDateTime(lastInRun);
+                                endQ = lastInRun;
 
                                 double dTotalMinutes = CalculateTimeSpan(startQ, endQ);
                                 // Minutes are floored at 1 so a run inside one minute does not
