@@ -150,22 +150,24 @@ namespace ZalleDor
 
         private async void btnSubmit_Click(object sender, EventArgs e)
         {
-            OpenFileDialog ofd = new OpenFileDialog();
-            ofd.InitialDirectory = MainWorker.userPathSettings;
-            ofd.Filter = "Cabrillo files (*.log)|*.log";
-            ofd.FilterIndex = 1;
-            ofd.RestoreDirectory = true;
-
-            if (ofd.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog ofd = new OpenFileDialog())
             {
-                string s = await MiscellaneousFunctions.UploadLogToSCP(ofd.FileName, false);
+                ofd.InitialDirectory = MainWorker.userPathSettings;
+                ofd.Filter = "Cabrillo files (*.log)|*.log";
+                ofd.FilterIndex = 1;
+                ofd.RestoreDirectory = true;
 
-                MessageBox.Show("Upload result:\r\n" + s, "Upload SCP Result", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                if (ofd.ShowDialog() == DialogResult.OK)
+                {
+                    string s = await MiscellaneousFunctions.UploadLogToSCP(ofd.FileName, false);
 
-                ZalleDor.SuperCheckPartial.LastSCPUploadDate = DateTime.UtcNow.ToString("yyyy/MM/dd");
+                    MessageBox.Show("Upload result:\r\n" + s, "Upload SCP Result", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
-                lblLastUpload.Visible = true;
-                lblLastUpload.Text = "Last upload: " + ZalleDor.SuperCheckPartial.LastSCPUploadDate;
+                    ZalleDor.SuperCheckPartial.LastSCPUploadDate = DateTime.UtcNow.ToString("yyyy/MM/dd");
+
+                    lblLastUpload.Visible = true;
+                    lblLastUpload.Text = "Last upload: " + ZalleDor.SuperCheckPartial.LastSCPUploadDate;
+                }
             }
 
             button1.Focus();
