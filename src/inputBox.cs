@@ -56,6 +56,10 @@ namespace ZalleDor
 
             DialogResult dialogResult = form.ShowDialog();
             value = textBox.Text;
+            form.Controls.Remove(textBox);
+            var formFont = form.Font;
+            form.Dispose();
+            formFont.Dispose();
             return dialogResult;
         }
 
