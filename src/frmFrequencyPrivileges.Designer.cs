@@ -10,6 +10,10 @@ namespace ZalleDor
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                MainWorker.CompletedEnter -= EnterEvent;
+            }
             base.Dispose(disposing);
         }
 
