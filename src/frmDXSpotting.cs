@@ -43,10 +43,13 @@ namespace ZalleDor
 
         private void frmDXSpotting_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the form. The same instance, and its telnetWorker subscription,
-            // stays alive for the next show.
-            e.Cancel = true;
-            this.Hide();
+            // A close by the user only hides the form. The same instance, and its telnetWorker
+            // subscription, stays alive for the next show. Application exit is let through.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                this.Hide();
+            }
         }
 
         private void button1_Click(object sender, EventArgs e)
