@@ -2222,6 +2222,7 @@ namespace ZalleDor
                             {
                             strMode = "CW";//fake out, assuming that we are listening in another mode and need to fake out display
                             System.Windows.Forms.Application.DoEvents();
+                            if (qfrequencyChange == 1) aTimer.Enabled = true;
                             return;
                             }
 
