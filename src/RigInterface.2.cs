@@ -3149,7 +3149,7 @@ namespace ZalleDor
             {
             try
                 {
-                foreach (VariablesNetworkList nl in NetworkList.Networklist)//check network status for band                    
+                foreach (VariablesNetworkList nl in NetworkList.Networklist.ToArray())//check network status for band                    
                     {
                     // This station's own entry is skipped, so its own band never counts as an
                     // overlap.

@@ -95,7 +95,7 @@ namespace ZalleDor
                 // The grid and the PC list are rebuilt from scratch on every status event, so the
                 // display always mirrors NetworkList.Networklist.
                 TurnGreenAndClear();
-				foreach (VariablesNetworkList NL in NetworkList.Networklist)
+				foreach (VariablesNetworkList NL in NetworkList.Networklist.ToArray())
 				{
 					MarkStation(NL.fldStationName, NL.fldMode, NL.fldBand);
 					FormFunctions.SetAddTextListboxItem(this, lstPCsOnNetwork, NL.fldStationName);
