@@ -76,13 +76,15 @@ namespace ZalleDor
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 
                 request.Credentials = CredentialCache.DefaultCredentials;
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(EncodingType));
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding(EncodingType)))
+                {
                 string s = reader.ReadToEnd();
                 byte[] byteArray = Encoding.GetEncoding(EncodingType).GetBytes(s);
                 reader.Close();
                 response.Close();
                 return byteArray;
+                }
             }
             catch (Exception ex)
             {
@@ -111,8 +113,9 @@ namespace ZalleDor
                 Stream os = req.GetRequestStream();
                 os.Write(bytes, 0, bytes.Length);
                 os.Close();
-                WebResponse resp = req.GetResponse();
-                Stream stream = resp.GetResponseStream();
+                using (WebResponse resp = req.GetResponse())
+                using (Stream stream = resp.GetResponseStream())
+                {
 
                 //Read returned data and output it.
                 StreamReader sr = new StreamReader(stream);
@@ -121,6 +124,7 @@ namespace ZalleDor
                 stream.Close();
                 resp.Close();
                 return returnedData;
+                }
             }
             catch (Exception ex)
             {
