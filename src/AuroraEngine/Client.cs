@@ -77,6 +77,8 @@ namespace AuroraEngine
                 }
                 catch (Exception e)
                 {
+                    client.Close();
+                    client = null;
                     Console.WriteLine(e.Message);
                 }
             }
