@@ -219,7 +219,8 @@ namespace ZalleDor
 
             ADIFData += "<EOH>\r\n\r\n";
 
-            StringBuilder sb = new StringBuilder();
+            StringBuilder sb = new StringBuilder(ADIFData);
+            ADIFData = "";
             ADIFDataFull = "";
 
             Int32 recordCount = 0;
