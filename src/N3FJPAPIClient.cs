@@ -304,10 +304,7 @@ namespace ZalleDor
 						{
 							if (!ADIF.UserCallInsteadOfOperatorCall)
 							{
-								// fldOperator is read without a null check; a null here throws,
-								// and the catch below reports the whole transfer as failed partway
-								// through.
-								stringBuilder.Append(StringFunctions.CreateFieldForXMLRecord("fldOperator", QSOList.QSOlist[i].fldOperator.ToUpper()));
+								stringBuilder.Append(StringFunctions.CreateFieldForXMLRecord("fldOperator", (QSOList.QSOlist[i].fldOperator ?? "").ToUpper()));
 							}
 							else
 							{

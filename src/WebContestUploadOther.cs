@@ -754,7 +754,7 @@ namespace ZalleDor
                         hdsp.lastQso.longitude = CountryList.countryLongitude[countryLocationIndex] * -1;
                     }
 
-                    if (QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldFrequency.Length > 0)
+                    if (!string.IsNullOrEmpty(QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldFrequency))
                     {
                         double.TryParse(QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldFrequency, out hdsp.lastQso.frequency);
                     }
