@@ -129,6 +129,16 @@ namespace ZalleDor.Tests
         }
 
         [Fact]
+        public void AnEmptyLogIsExportedWithItsHeader()
+        {
+            UseNewLog();
+            string adi = Path.Combine(app.Home, "empty.adi");
+            File.WriteAllText(Path.Combine(MainWorker.userPathShared.Replace("\\", "/"), "SubModeList.txt"), "USB,SSB\r\n");
+            RunClosing(() => app.Main.ExportADIF(adi), "frmADIFExportMapping");
+            Assert.Contains("<EOH>", File.ReadAllText(adi));
+        }
+
+        [Fact]
         public void CabrilloHasTheHeaderAndOneQSOLinePerContact()
         {
             UseNewLog("K0AAA CASS", "W1BBB BURLEIGH");
