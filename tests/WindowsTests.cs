@@ -149,6 +149,37 @@ namespace ZalleDor.Tests
         }
 
         [Fact]
+        public void ActivityGraphOfContactsInTheSameMinuteIsDrawn()
+        {
+            string log = MainWorker.userPathFile;
+            string path = Path.Combine(app.Home, Guid.NewGuid().ToString("N") + ".mdb");
+            frmGraph f = null;
+            app.Run(() =>
+            {
+                MainWorker.CreateNewAccessDatabase(path);
+                app.Main.OpenLog(path);
+                AddQSO("W1GR", "20", "CW");
+                AddQSO("W2GR", "20", "CW");
+                app.Main.OpenLog(path);
+                MenuItem("View", "Activity Graph").PerformClick();
+                f = Application.OpenForms.OfType<frmGraph>().Last();
+            });
+            bool drawn = AppFixture.WaitFor(() =>
+            {
+                bool rearmed = false;
+                app.Run(() => rearmed = Field<System.Windows.Forms.Timer>(f, "timer1").Interval == 60000);
+                return rearmed;
+            }, 5);
+            app.CloseMessageBoxes();
+            app.Run(() =>
+            {
+                f.Close();
+                app.Main.OpenLog(log);
+            });
+            Assert.True(drawn);
+        }
+
+        [Fact]
         public void DarkThemeIsSavedAndLoadedAgain()
         {
             app.Main.BeginInvoke((MethodInvoker)delegate { MenuItem("View", "Dark Theme").PerformClick(); });
