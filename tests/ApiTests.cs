@@ -86,6 +86,9 @@ namespace ZalleDor.Tests
                 {
                     NetworkStream s = c.GetStream();
                     StringBuilder r = new StringBuilder();
+                    // A blank line on its own keeps the connection open.
+                    Ask(s, r, "", null);
+                    Thread.Sleep(500);
                     Assert.Contains("<PROGRAMRESPONSE><PGM>", Ask(s, r, "<CMD><PROGRAM></CMD>", "</APIVER>"));
                     Ask(s, r, "<CMD><CHANGEBM><BAND>40</BAND><MODE>CW</MODE></CMD>", "<BAND>40</BAND>");
                     app.Run(() => Assert.Equal("40", Variables.currentBand));
