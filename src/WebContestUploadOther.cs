@@ -269,7 +269,10 @@ namespace ZalleDor
             {
                 stOut.Write(querystring);
             }
-            catch { }
+            catch (Exception e)
+            {
+                return e.Message;
+            }
             finally
             {
                 stOut.Close();
@@ -751,7 +754,7 @@ namespace ZalleDor
                         hdsp.lastQso.longitude = CountryList.countryLongitude[countryLocationIndex] * -1;
                     }
 
-                    if (QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldFrequency.Length > 0)
+                    if (!string.IsNullOrEmpty(QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldFrequency))
                     {
                         double.TryParse(QSOList.QSOlist[QSOList.QSOlist.Count - 1].fldFrequency, out hdsp.lastQso.frequency);
                     }
