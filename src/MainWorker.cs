@@ -2203,25 +2203,25 @@ namespace ZalleDor
             try
             {
                 RetrieveWebsiteStoredSettings();
-                string Celebrity = "http://www.country-files.com/fenvidex/arrlpre3.txt";
-                string Olivia = "http://www.country-files.com/fenvidex/ADIFCnt.txt";
-                string Amazon = "http://www.country-files.com/fenvidex/cqwwpre3.txt";
+                string arrlpre3Link = "http://www.country-files.com/fenvidex/arrlpre3.txt";
+                string adifCntLink = "http://www.country-files.com/fenvidex/ADIFCnt.txt";
+                string cqwwpre3Link = "http://www.country-files.com/fenvidex/cqwwpre3.txt";
                 System.Net.WebClient wc = new System.Net.WebClient();
                 if (WebsiteStoredSettings.Length > 0)
                 {
-                    Celebrity = StringFunctions.ParseFieldInXMLRecord(WebsiteStoredSettings, "ARRLPRE3LINK");
-                    Olivia = StringFunctions.ParseFieldInXMLRecord(WebsiteStoredSettings, "ADIFCNTLINK");
-                    Amazon = StringFunctions.ParseFieldInXMLRecord(WebsiteStoredSettings, "CQWWPRE3LINK");
+                    arrlpre3Link = StringFunctions.ParseFieldInXMLRecord(WebsiteStoredSettings, "ARRLPRE3LINK");
+                    adifCntLink = StringFunctions.ParseFieldInXMLRecord(WebsiteStoredSettings, "ADIFCNTLINK");
+                    cqwwpre3Link = StringFunctions.ParseFieldInXMLRecord(WebsiteStoredSettings, "CQWWPRE3LINK");
 
                     wc.DownloadFile(@"http://www.contestlog.example/downloads/BandPlan.txt", userPathShared + @"\" + "BandPlan.txt");
                     wc.DownloadFile(@"HTTP://www.contestlog.example/downloads/CountryToMasterPrefix.txt", userPathShared + @"\" + "CountryToMasterPrefix.txt");
                     wc.DownloadFile(@"HTTP://www.contestlog.example/downloads/ModeList.txt", userPathShared + @"\" + "ModeList.txt");
                     wc.DownloadFile(@"HTTP://www.contestlog.example/downloads/SubModeList.txt", userPathShared + @"\" + "SubModeList.txt");                
                 }
-                wc.DownloadFile(Celebrity, userPathShared + @"\" + "arrlpre3.txt");
-                wc.DownloadFile(Olivia, userPathShared + @"\" + "ADIFCnt.txt");
-                wc.DownloadFile(Amazon, userPathShared + @"\" + "cqwwpre3.txt");
-                Variables.CountryUpdateDate = WebData.DetermineWhenLastUpdated(Celebrity, "ISO-8859-1", false, "");
+                wc.DownloadFile(arrlpre3Link, userPathShared + @"\" + "arrlpre3.txt");
+                wc.DownloadFile(adifCntLink, userPathShared + @"\" + "ADIFCnt.txt");
+                wc.DownloadFile(cqwwpre3Link, userPathShared + @"\" + "cqwwpre3.txt");
+                Variables.CountryUpdateDate = WebData.DetermineWhenLastUpdated(arrlpre3Link, "ISO-8859-1", false, "");
                 SaveCountryFileDate();
                 MessageBox.Show("All the necessary country and band plan files have been successfully downloaded.  The new country and band plan files will load next time you launch this software.\r\n\r\nThis single step updates the Country and Band Plan files for both Amateur Contact Log and all the contest programs in the FENVIDEX Software suite!\r\n\r\nOur country files are generously maintained and updated by Sam, KD0XYZ.  You will find Sam's notes for the latest changes on his web site:\r\n\r\nhttp://www.country-files.com/", "Country and Band Plan Files Successfully Downloaded!",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
             }
@@ -3952,13 +3952,13 @@ namespace ZalleDor
             try
             {
                 RetrieveWebsiteStoredSettings();
-                string Celebrity = "http://www.country-files.com/fenvidex/arrlpre3.txt";
+                string arrlpre3Link = "http://www.country-files.com/fenvidex/arrlpre3.txt";
                 if (WebsiteStoredSettings.Length > 0)
                 {
-                    Celebrity = StringFunctions.ParseFieldInXMLRecord(WebsiteStoredSettings, "ARRLPRE3LINK");
+                    arrlpre3Link = StringFunctions.ParseFieldInXMLRecord(WebsiteStoredSettings, "ARRLPRE3LINK");
                 }
 
-                string ModifiedDate = WebData.DetermineWhenLastUpdated(Celebrity, "ISO-8859-1", false, "");
+                string ModifiedDate = WebData.DetermineWhenLastUpdated(arrlpre3Link, "ISO-8859-1", false, "");
                 if (ModifiedDate.Length > 0)
                 {
                     if (Variables.CountryUpdateDate != ModifiedDate)
