@@ -2235,7 +2235,7 @@ namespace ZalleDor
         {
             string DXCall = "";
             double DXFrequency = 0.0;
-            string UltraCommon = "";
+            string spotCommand = "";
 
             if (telnetWorker.TelnetEnabled() && QSOList.QSOlist.Count > 0)
             {                
@@ -2252,8 +2252,8 @@ namespace ZalleDor
 
                 if (DXFrequency > 0.0 && (LastDXCallSpotted != DXCall || (LastDXFrequencySpotted != DXFrequency)))
                 {
-                    UltraCommon = ("DX " + StringFunctions.CheckAndReformatForCommaInsteadOfDecimal(DXFrequency.ToString("f1")) + " " + DXCall + AdditionalSpotLastText()).Trim() + "\r\n";
-                    telnetWorker.TelnetWrite(UltraCommon);
+                    spotCommand = ("DX " + StringFunctions.CheckAndReformatForCommaInsteadOfDecimal(DXFrequency.ToString("f1")) + " " + DXCall + AdditionalSpotLastText()).Trim() + "\r\n";
+                    telnetWorker.TelnetWrite(spotCommand);
 
                     LastDXFrequencySpotted = DXFrequency;
                     LastDXCallSpotted = DXCall;
@@ -2981,8 +2981,8 @@ namespace ZalleDor
                     }
                     if (DXFrequency > 0.0)
                     {
-                        string UltraCommon = ("DX " + StringFunctions.CheckAndReformatForCommaInsteadOfDecimal(DXFrequency.ToString("f1")) + " " + DXCall + AdditionalSpotLastText()).Trim() + "\r\n";
-                        telnetWorker.TelnetWrite(UltraCommon);
+                        string spotCommand = ("DX " + StringFunctions.CheckAndReformatForCommaInsteadOfDecimal(DXFrequency.ToString("f1")) + " " + DXCall + AdditionalSpotLastText()).Trim() + "\r\n";
+                        telnetWorker.TelnetWrite(spotCommand);
                     }
                 }
             }
@@ -3520,11 +3520,11 @@ namespace ZalleDor
 
                         if (DXFrequency > 0.0)
                         {
-                            string UCTheAdditionalTextINeed = " QRV";
+                            string qrvText = " QRV";
 
-                            string UltraCommon = "DX " + StringFunctions.CheckAndReformatForCommaInsteadOfDecimal(DXFrequency.ToString("f1")) + " " + Add + UCTheAdditionalTextINeed + "\r\n";
-                            telnetWorker.TelnetWrite(UltraCommon);
-                            N3FJPTCP.FormAction("<CMD><UPDATEDIALOGUE><VALUE>" + UltraCommon.Replace("\r\n", "") + " sent!</VALUE></CMD>");
+                            string spotCommand = "DX " + StringFunctions.CheckAndReformatForCommaInsteadOfDecimal(DXFrequency.ToString("f1")) + " " + Add + qrvText + "\r\n";
+                            telnetWorker.TelnetWrite(spotCommand);
+                            N3FJPTCP.FormAction("<CMD><UPDATEDIALOGUE><VALUE>" + spotCommand.Replace("\r\n", "") + " sent!</VALUE></CMD>");
                         }
                     }
                     else
