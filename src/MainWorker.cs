@@ -2676,8 +2676,8 @@ namespace ZalleDor
             {
                 bearingText = "Bearing: ";
             }
-            double DBuildKing = 0.0;
-            string TBuildKing = "";
+            double bearing = 0.0;
+            string bearingDigits = "";
 
 
             for (int i = l.Text.Length - 1; i > 0; i--)
@@ -2686,11 +2686,11 @@ namespace ZalleDor
                 {
                     break;
                 }
-                TBuildKing = l.Text.Substring(i, 1) + TBuildKing;
+                bearingDigits = l.Text.Substring(i, 1) + bearingDigits;
             }
 
-            double.TryParse(TBuildKing, out DBuildKing);
-            l.Text = bearingText + CalculateBearingLongPath(DBuildKing).ToString();
+            double.TryParse(bearingDigits, out bearing);
+            l.Text = bearingText + CalculateBearingLongPath(bearing).ToString();
         }
 
         public static bool CheckIfValidCall(string s, bool DisplayMessage, bool ZeroLengthOK = false, Control c = null, bool allowSlash = false)
