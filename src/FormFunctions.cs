@@ -92,19 +92,19 @@ namespace ZalleDor
                     }
                     if (c is Button)
                     {
-                        Button won = (Button)c;
+                        Button btn = (Button)c;
                         if (!ReplaceExistingText)
-                            won.Text = won.Text + prepend + text + append;
+                            btn.Text = btn.Text + prepend + text + append;
                         else
-                            won.Text = prepend + text + append;
+                            btn.Text = prepend + text + append;
                     }
                     if (c is ComboBox)
                     {
-                        ComboBox won = (ComboBox)c;
+                        ComboBox cbo = (ComboBox)c;
                         if (!ReplaceExistingText)
-                            won.Text = won.Text + prepend + text + append;
+                            cbo.Text = cbo.Text + prepend + text + append;
                         else
-                            won.Text = prepend + text + append;
+                            cbo.Text = prepend + text + append;
                     }                    
                 }
             }
