@@ -241,11 +241,11 @@ namespace ZalleDor
 				// label to a green background. Every label is cleared before DisplayNewStatus
 				// re-marks only the stations still in NetworkList. Without this, a station that
 				// left or changed band would stay red.
-				Color black = labelControl[0].ForeColor;
+				Color foreColor = labelControl[0].ForeColor;
 				Color green = Color.Green;
 				for (int index = 0; index < 60; ++index)
 				{
-					FormFunctions.SetNewControlColor(this, labelControl[index], black, green);
+					FormFunctions.SetNewControlColor(this, labelControl[index], foreColor, green);
 					FormFunctions.SetTextToControl(this, labelControl[index], "", 0, true);
 				}
 				FormFunctions.SetClearAllListboxTextItems(this, lstPCsOnNetwork);
