@@ -68,8 +68,8 @@ namespace ZalleDor
         static SoundPlayer simpleSoundDX = new SoundPlayer();
         static SoundPlayer simpleSoundNeededSpot = new SoundPlayer();
 
-        public static Label[] lblSecCtl =new Label[59];
-        public static string[] lblSecAbbr = new string[59];
+        public static Label[] lblSecCtl =new Label[Constants.SectionCount];
+        public static string[] lblSecAbbr = new string[Constants.SectionCount];
 
         // Counters.
         public static int CWContactCount = 0, PHContactCount = 0, DIGContactCount = 0;
@@ -3742,7 +3742,7 @@ namespace ZalleDor
             {
                 string s = "";
                 List<string> b = new List<string>();
-                for (int i = 0; i < 59; i++)
+                for (int i = 0; i < Constants.SectionCount; i++)
                 {
                     if (lblSecCtl[i].ForeColor != Variables.MultiplierColorWorked)
                     {
