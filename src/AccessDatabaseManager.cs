@@ -47,7 +47,7 @@ namespace ZalleDor
                 ADOX.Catalog objCatalog = new ADOX.Catalog();
                 string strCreateDB = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + fileName + "; Jet OLEDB:Engine Type=5";
                 objCatalog.Create(strCreateDB);
-                ADODB.Connection objA = (ADODB.Connection)(objCatalog.ActiveConnection as ADODB.Connection);
+                ADODB.Connection objA = objCatalog.ActiveConnection as ADODB.Connection;
                 if (objA != null)
                     objA.Close();
                 return true;
@@ -376,7 +376,7 @@ namespace ZalleDor
                 ADOX.Catalog objCatalog = new ADOX.Catalog();
                 string strCreateDB = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + fileName + ";";
                 objCatalog.Create(strCreateDB);
-                ADODB.Connection objA = (ADODB.Connection)(objCatalog.ActiveConnection as ADODB.Connection);
+                ADODB.Connection objA = objCatalog.ActiveConnection as ADODB.Connection;
                 if (objA != null)
                     objA.Close();
                 return true;

@@ -741,7 +741,7 @@ namespace ZalleDor
             // resolution. Convert.ToInt16 throws for delays above 32767 ms.
             if (timerOption == 3)
             {
-                Thread.Sleep((int)Convert.ToInt16(delay));
+                Thread.Sleep(Convert.ToInt16(delay));
             }
         }
         /// <summary>

@@ -771,7 +771,7 @@ namespace ZalleDor
                     client.DefaultRequestHeaders.Add("apikey", "YOUR_HAMDASH_API_KEY");
                     var result = await client.PostAsync(endpoint, post_data);
                     string code = ((int)result.StatusCode).ToString();
-                    string statusCode = ((HttpStatusCode)result.StatusCode).ToString();
+                    string statusCode = result.StatusCode.ToString();
                     string message = await result.Content.ReadAsStringAsync();
                     return code + ": " + statusCode + "\r\n\r\n" + message;
                 }

@@ -1061,7 +1061,7 @@ namespace ZalleDor
 
                 if (Y857 == true)
                     {
-                    double outFrequency = (double)0;
+                    double outFrequency = 0;
                     Double.TryParse(strFreq, out outFrequency);
                     strFreq = (outFrequency / 100).ToString();
                     }
@@ -2450,7 +2450,7 @@ namespace ZalleDor
             // With ImmediatelySendCommand on, there is no pause at all.
             if (ImmediatelySendCommand == true) return;//don't pause
 
-            double a = (double)2000;//note when delay was 9,significant number of settings did not get sent to Kenwood TS-590S
+            double a = 2000;//note when delay was 9,significant number of settings did not get sent to Kenwood TS-590S
             Stopwatch stopWatch = new Stopwatch();//this pauses looping data allowing rig to catch up, stopwatch because thread.sleep lowering data rate
 
             stopWatch.Start();

@@ -1718,7 +1718,7 @@ namespace ZalleDor
         /// <returns></returns>
         public static Boolean CheckIfCommaForDecimalFormat()
         {
-            Decimal newDec = (Decimal)1;
+            Decimal newDec = 1;
             if (newDec.ToString("N1").Contains(","))
             {
                 return true;

@@ -122,7 +122,7 @@ namespace AuroraEngine
                         readBuffer.Append(localString);
 
                     string test;
-                    int len = (int)(buffersize + this.TerminalSignal.Length);
+                    int len = buffersize + this.TerminalSignal.Length;
                     if (readBuffer.Length > buffersize + this.TerminalSignal.Length)
                     {
                         test = readBuffer.ToString(readBuffer.Length - len, len);
