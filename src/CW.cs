@@ -574,7 +574,6 @@ namespace ZalleDor
         public static void SendBuffer(string q, Control c)
         {
             //For FENVIDEX keying.
-            string temp;
             try
             {
                 // When keyboard sending uses RI:, the text is wrapped in the F1 command template.

@@ -562,7 +562,6 @@ namespace ZalleDor
                     double freqTest = 0.0;
                     if (Double.TryParse(d, out freqTest) == true)
                     {
-                        string de = "";
                         string comments = s.Substring(41, 25).Trim();
                         string call = s.Substring(10, 12).Trim();
                         string time = s.Substring(34, 5).Trim();
