@@ -996,7 +996,6 @@ namespace ZalleDor
         string IcomProcessBuffer2(string q)
             {
             string retVal = "";
-            string bufferInHex = "";
             string endReturnString = "";
             string compareFrequencyAndMode;
             compareFrequencyAndMode = readFrequencyCommand.Substring(0, 2) + readFrequencyCommand.Substring(3, 2) + readFrequencyCommand.Substring(6, 2);
@@ -1023,7 +1022,6 @@ namespace ZalleDor
                     retVal = q.Substring(startOfDagteData + 10, (StartofEndData) - (startOfDagteData + 10));
 
                     //flip the hex from left to right to get proper frequency
-                    bufferInHex = "";
                     for (int i = retVal.Length; i >= 2; i -= 2)
                         {
                         endReturnString += retVal.Substring(i - 2, 2);

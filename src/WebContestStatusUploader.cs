@@ -239,8 +239,7 @@ namespace ZalleDor
                     }
                     if (LabelScore3.Length > 0)
                     {
-                        string grans = "";
-                        temp += "<p>" + LabelScore3 + " = " + ValueScore3 + grans + "</p>\r\n";
+                        temp += "<p>" + LabelScore3 + " = " + ValueScore3 + "</p>\r\n";
                     }
                     if (LabelScore4.Length > 0)
                     {
