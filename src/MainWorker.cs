@@ -233,8 +233,8 @@ namespace ZalleDor
                     ApplicationPath.CopyFile(Source, Destination);
                 }
 
-                Source = ApplicationPath.AppPath + "cqww" + "arrlpre3.txt".Substring(4);
-                Destination = userPathShared + @"\" + "cqww" + "arrlpre3.txt".Substring(4);
+                Source = ApplicationPath.AppPath + "cqww" + Constants.CountryListFileName.Substring(4);
+                Destination = userPathShared + @"\" + "cqww" + Constants.CountryListFileName.Substring(4);
                 if (ApplicationPath.FileExists(Source) == true && ApplicationPath.FileExists(Destination) == false)
                 {
                     ApplicationPath.CopyFile(Source, Destination);

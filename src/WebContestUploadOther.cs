@@ -141,10 +141,10 @@ namespace ZalleDor
 
         public static string GetContestName()
         {
-            string contestName = "FENVIDEX's NDQP Contest Log (Out of State)";
+            string contestName = Constants.ProgramName;
             if (contestName == "FENVIDEX's ARRL 10 Meter Contest Log" || contestName == "FENVIDEX's Africa All-Mode International DX Contest" || contestName == "FENVIDEX's ARRL 10 Meter Contest Log (DX Version)" || contestName == "FENVIDEX's ARRL 160 Meter Contest Log" || contestName == "FENVIDEX's CQ WW DX RTTY Contest Log" || contestName == "FENVIDEX's ARRL IARU HF Contest Log" || contestName == "FENVIDEX's CWops CWT Contest Log" || contestName == "FENVIDEX's Italian A.R.I. International DX Contest Log" || contestName == "FENVIDEX's Jamboree on the Air Log" || contestName == "FENVIDEX's ARRL Kids Day Log" || contestName == "FENVIDEX's RAC Contest Log" || contestName == "FENVIDEX's NA SSB Sprint Contest Log" || contestName == "FENVIDEX's Stew Perry Contest Log" || contestName == "FENVIDEX's Winter Field Day Contest Log")
             {
-                return("ND-QSO-PARTY".ToUpper());
+                return(Constants.CabrilloContestName.ToUpper());
             }
 
             if (contestName == "FENVIDEX's Ten Ten Contest Log")
@@ -237,12 +237,12 @@ namespace ZalleDor
             }
             if (contestName.IndexOf("QSO Party") > -1 || contestName.IndexOf("Out of")>-1)
             {
-                return("ND-QSO-Party-OutOfState".Substring(0, 12).ToUpper());
+                return(Constants.Directory.Substring(0, 12).ToUpper());
             }
 
             if (Variables.ModeForThisContest.Length == 0 || contestName == "FENVIDEX's ARRL International Digital Contest Log" || contestName == "FENVIDEX's World Wide Digi DX Contest Log")
             {
-                return("ND-QSO-PARTY".ToUpper());
+                return(Constants.CabrilloContestName.ToUpper());
             }
             return(("ND-QSO-PARTY-" + Variables.ModeForThisContest).ToUpper());
         }

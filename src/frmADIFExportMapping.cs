@@ -31,8 +31,8 @@ namespace ZalleDor
 
             // The search is on a constant, so it always returns -1 and the comment box is always
             // prefilled.
-            if ("ND-QSO-PARTY".IndexOf("Amateur") == -1)
-                txtComment.Text = "ND-QSO-PARTY";
+            if (Constants.CabrilloContestName.IndexOf("Amateur") == -1)
+                txtComment.Text = Constants.CabrilloContestName;
 
             // The callsign is appended to the designer text once, since Load runs once per form
             // instance.
