@@ -953,8 +953,8 @@ public static void APIProcessCWCommands(string command)
             {
                 int beginNumber = command.IndexOf("{") + 1;
                 int endNumber = command.IndexOf("}");
-                string question = command.Substring(beginNumber, endNumber - beginNumber);
-                command = command.Substring(0, beginNumber - 1) + StringFunctions.ConvertASCIItoHex(question)
+                string braceText = command.Substring(beginNumber, endNumber - beginNumber);
+                command = command.Substring(0, beginNumber - 1) + StringFunctions.ConvertASCIItoHex(braceText)
                     + command.Substring(endNumber + 1);
             }
             RigInterface.SendRigAPICommand(command, RigInterface.ConvertCommandToHex);
