@@ -193,13 +193,13 @@ namespace ZalleDor
             {
                 // A score of exactly 0 is taken as not yet calculated, and QSO points are shown in
                 // its place. The same value goes into the page title and the SCORE marker.
-                double tottest = MainWorker.TotalScore;
-                if (tottest == 0) tottest = MainWorker.TotalQSOPoints;
+                double displayedScore = MainWorker.TotalScore;
+                if (displayedScore == 0) displayedScore = MainWorker.TotalQSOPoints;
 
                 string temp = "";
                 temp += "<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Strict//EN\" \"http://www.w3.org/TR/xhtml1/DTD/xhtml1-strict.dtd\">\r\n";
                 temp += "<html xmlns=\"http://www.w3.org/1999/xhtml\"xml:lang=\"en\">\r\n";
-                temp += "<head>\r\n<title>" + GroupName + ":  Current Score = " + tottest.ToString("N0") + "</title>\r\n";
+                temp += "<head>\r\n<title>" + GroupName + ":  Current Score = " + displayedScore.ToString("N0") + "</title>\r\n";
                 temp += "<meta http-equiv=\"content-type\" content=\"text/html; charset=ISO-8859-1\" />\r\n";
                 temp += "<meta http-equiv=\"refresh\" content=\"60\" />\r\n";
                 temp += "<style type=\"text/css\">\r\n";
@@ -260,7 +260,7 @@ namespace ZalleDor
                     temp += "<!--<STATION_CALLSIGN>" + Variables.userCall + "</STATION_CALLSIGN>-->\r\n";
                     temp += "<!--<DATEUTC>" + System.DateTime.UtcNow.ToString("yyyy/MM/dd") + "</DATEUTC>-->\r\n";
                     temp += "<!--<TIMEUTC>" + System.DateTime.UtcNow.ToString("HH:mm:ss") + "</TIMEUTC>-->\r\n";
-                    temp += "<!--<SCORE>" + tottest.ToString() + "</SCORE>-->\r\n";
+                    temp += "<!--<SCORE>" + displayedScore.ToString() + "</SCORE>-->\r\n";
                     temp += "<!--<TOTALQSOS>" + QSOList.QSOlist.Count.ToString() + "</TOTALQSOS>-->\r\n";
                     temp += "<!--<RATEHR20MIN>" + Q20 + "</RATEHR20MIN>-->\r\n";
                     temp += "<!--<RATEHR60MIN>" + Q60 + "</RATEHR60MIN>-->\r\n";
