@@ -939,19 +939,7 @@ namespace ZalleDor
 
         private void rbAlpha_CheckedChanged(object sender, EventArgs e)
         {
-            if (!formloading)
-            {
-                formloading = true;
-                do
-                {
-                    rebuildPending = false;
-                    txtStatData.Text = "";
-                    CalculateStatistics();
-                } while (rebuildPending);
-                formloading = false;
-                Variables.StatisticsSortOnCount = rbCount.Checked;
-            }
-            else { rebuildPending = true; }
+            rbCount_CheckedChanged(sender, e);
         }
 
         /// <summary>
