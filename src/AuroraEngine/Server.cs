@@ -134,12 +134,15 @@ namespace AuroraEngine
                     Handler(sender, new DataProcessEventArgs(e.IncomingData));
         }
 
+        private Client[] ClientsNow()
+        {
+            lock (clientList)
+                return this.clientList.ToArray();
+        }
+
         public void CloseAllConnections()
         {
-            Client[] clients;
-            lock (clientList)
-                clients = this.clientList.ToArray();
-            foreach (Client client in clients)
+            foreach (Client client in ClientsNow())
             {
                 client.Close();
             }
@@ -147,10 +150,7 @@ namespace AuroraEngine
 
         public void WriteLine(string value)
         {
-            Client[] clients;
-            lock (clientList)
-                clients = this.clientList.ToArray();
-            foreach (Client client in clients)
+            foreach (Client client in ClientsNow())
             {
                 client.WriteLine(value);
             }
