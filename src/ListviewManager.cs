@@ -254,9 +254,10 @@ namespace ZalleDor
         } //method: save width
         /// <summary>
         /// Keys are column indexes. Entries that are empty or not numeric leave that column's width
-        /// unchanged.
+        /// unchanged. Widths that SaveColumnWidth adjusted for resolution are read back with the
+        /// form they were saved from, which turns them into pixels on the screen showing it now.
         /// </summary>
-        public static void LoadColumnWidth(ListView l, string path)
+        public static void LoadColumnWidth(ListView l, string path, Form f = null)
         {
             try
             {
@@ -264,6 +265,13 @@ namespace ZalleDor
                 {
                     UserPreferencesGeneric c = new UserPreferencesGeneric();
                     c.LoadSettingsFile(path);
+
+                    double zoom = 1;
+                    if (f != null)
+                    {
+                        Rectangle screenSize = Screen.FromControl(f).WorkingArea;
+                        zoom = (1920D / screenSize.Width) * ((double)f.Width / (double)screenSize.Width);
+                    }
 
                     for (int i = 0; i < l.Columns.Count; i++)
                     {
@@ -273,7 +281,7 @@ namespace ZalleDor
                             int j = 0;
                             if (int.TryParse(w, out j))
                             {
-                                l.Columns[i].Width = j;
+                                l.Columns[i].Width = (int)Math.Round(j * zoom, 0, MidpointRounding.AwayFromZero);
                             }
                         }
                     }

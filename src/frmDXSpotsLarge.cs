@@ -237,7 +237,7 @@ public class frmDXSpotsLarge : Form
 
     private void LoadColumnWidthDXSpots()
     {
-        ListviewManager.LoadColumnWidth(lvDXSpotLarge, userPathSettings + "\\DXSpotsColumnWidthLarge.xml");
+        ListviewManager.LoadColumnWidth(lvDXSpotLarge, userPathSettings + "\\DXSpotsColumnWidthLarge.xml", this);
     }
 
     private void frmDXSpotsLarge_ResizeEnd(object sender, EventArgs e)

@@ -180,6 +180,23 @@ namespace ZalleDor.Tests
         }
 
         [Fact]
+        public void DXSpotsLargeListOpensWithTheColumnWidthItClosedWith()
+        {
+            int width = 0;
+            app.Run(() =>
+            {
+                MenuItem("View", "DX Spots Large List").PerformClick();
+                Field<ListView>(DXFiltering.SeparateDXForm, "lvDXSpotLarge").Columns[0].Width = 150;
+                DXFiltering.SeparateDXForm.Close();
+                MenuItem("View", "DX Spots Large List").PerformClick();
+                width = Field<ListView>(DXFiltering.SeparateDXForm, "lvDXSpotLarge").Columns[0].Width;
+                DXFiltering.SeparateDXForm.Close();
+            });
+            // The width is saved scaled to a 1920-wide screen, in whole pixels.
+            Assert.InRange(width, 140, 160);
+        }
+
+        [Fact]
         public void DarkThemeIsSavedAndLoadedAgain()
         {
             app.Main.BeginInvoke((MethodInvoker)delegate { MenuItem("View", "Dark Theme").PerformClick(); });
