@@ -381,9 +381,20 @@ namespace ZalleDor
             CommaDecimalSeparator = StringFunctions.CheckIfCommaForDecimalFormat();
 
             ADIFData = "";
-            using (StreamReader sr1 = new StreamReader(filePath))
+            // ExportADIFFile writes Windows-1252, so a file that is not valid UTF-8 is read in that
+            // code page; any other file, such as the one the API writes, is read as UTF-8.
+            Encoding encoding = Encoding.UTF8;
+            try
             {
-                using (StreamReader sr = new StreamReader(filePath))
+                new UTF8Encoding(false, true).GetString(File.ReadAllBytes(filePath));
+            }
+            catch (DecoderFallbackException)
+            {
+                encoding = Encoding.GetEncoding("WINDOWS-1252");
+            }
+            using (StreamReader sr1 = new StreamReader(filePath, encoding))
+            {
+                using (StreamReader sr = new StreamReader(filePath, encoding))
                 {
                     try
                     {

@@ -108,6 +108,7 @@ namespace ZalleDor.Tests
         public void ExportedADIFImportsIntoANewLog()
         {
             UseNewLog("K0AAA CASS", "W1BBB BURLEIGH");
+            app.Run(() => QSOList.QSOlist[1].fldNameR = "Zoë");
             string adi = Path.Combine(app.Home, "export.adi");
             File.WriteAllText(Path.Combine(MainWorker.userPathShared.Replace("\\", "/"), "SubModeList.txt"), "USB,SSB\r\n");
             RunClosing(() => app.Main.ExportADIF(adi), "frmADIFExportMapping");
@@ -123,6 +124,7 @@ namespace ZalleDor.Tests
                 Assert.Equal(new[] { "K0AAA", "W1BBB" }, Calls());
                 Assert.Equal(new[] { "K0AAA", "W1BBB" }, ListedCalls());
                 Assert.Equal("BURLEIGH", QSOList.QSOlist[1].fldCountyR);
+                Assert.Equal("Zoë", QSOList.QSOlist[1].fldNameR);
             });
             // The log in use opens at the next start.
             Assert.Contains("<USERPATHFILE>" + log + "<", File.ReadAllText(Path.Combine(app.SettingsFolder, "Settings.xml")));
