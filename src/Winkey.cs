@@ -281,14 +281,13 @@ namespace ZalleDor
                 // open the host session and read the version number
                 byte[] commands1 = new byte[2] { 0, Winkey.ADMIN_OPEN };
                 _serialPort.Write(commands1, 0, 2);
-                // The admin open command returns one byte, the version. SetWinkeyDefaults runs
-                // before WKVersion is given this value, so the version check in wk_loaddefaults
-                // sees the version that was stored earlier.
+                // The admin open command returns one byte, the version. WKVersion is given this
+                // value before SetWinkeyDefaults, whose version check in wk_loaddefaults needs it.
                 byte version = (byte)_serialPort.ReadByte();
 
+                WKVersion = version;
                 SetWinkeyDefaults();
                 WinkeyOpen = true;
-                WKVersion = version;
 
                 // The reader thread owns all reads from the port from this point on; ReadByte must
                 // not be called anywhere else once it is running.
@@ -528,10 +527,9 @@ namespace ZalleDor
 
                     if (gotEcho)
                     {
-                        // The echoed byte is searched for as its decimal text, so an echoed 'A'
-                        // (65) looks for "65". When the text is not found, IndexOf returns -1 and
-                        // the Substring keeps the whole string.
-                        int pos1 = undisplayed.IndexOf(echo.ToString());
+                        // The echoed byte is searched for as its character. When it is not found,
+                        // IndexOf returns -1 and the Substring keeps the whole string.
+                        int pos1 = undisplayed.IndexOf(((char)echo).ToString());
                         undisplayed = undisplayed.Substring(pos1 + 1);
                         gotEcho = false;
                         OnMsgProgress(undisplayed);
@@ -569,10 +567,14 @@ namespace ZalleDor
 
         static System.Timers.Timer aTimer;
         /// <summary>
-        /// Each call creates a new timer and leaves the earlier one running.
+        /// Each call creates a new timer; an earlier one that is still waiting is stopped, so only
+        /// the newest reports the end of sending.
         /// </summary>
         public static void StartTimerForCompleteNotification()
         {
+            if (aTimer != null)
+                aTimer.Dispose();
+
             // Create a timer and set a 50 ms interval.
             aTimer = new System.Timers.Timer();
             aTimer.Interval = 50;
@@ -919,8 +921,8 @@ namespace ZalleDor
                 if (_serialPort.IsOpen)
                 {
                     WK_1stExtent = value;
-                    byte[] cmds = new byte[] { ADMIN_CMD, ADMIN_LOADX2MODE, WK_X1mode };
-                    _serialPort.Write(cmds, 0, 3);
+                    byte[] cmds = new byte[] { XTND_CMD, WK_1stExtent };
+                    _serialPort.Write(cmds, 0, 2);
                 }
             }
         }

@@ -168,12 +168,53 @@ namespace ZalleDor.Tests
                 CW.comPortName = port;
                 CW.KeyingOption = 3;
                 CW.F1String = "TEST $ !";
+                Winkey.WK_X1mode = 0;
             });
             SetBox("txtEntryCall", "K0WK");
             PressKey(Keys.F1);
 
             Assert.True(WaitFor(() => File.Exists(sent) && File.ReadAllText(sent) == "TEST K0WK ", 10));
             Assert.True(WaitFor(() => QSOList.QSOlist.ToArray().Any(q => q.fldCall == "K0WK"), 5));
+            // The stand-in answers version 23, so the keyer's defaults keep the X1 mode as it was.
+            Assert.Equal(0, Winkey.WK_X1mode);
+        }
+
+        [Fact]
+        public void WinkeyerMessageSentTwiceEndsOnce()
+        {
+            string far = PtyPair(out string port);
+            string sent = Path.Combine(dir, "winkeyer.log");
+            Start("python3", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/winkeyer.py") + " " + far + " " + sent + " 40");
+            int ends = 0;
+            Winkey.SendingWKComplete count = delegate { Interlocked.Increment(ref ends); };
+            Winkey.CompletedWKSending += count;
+            try
+            {
+                app.Run(() =>
+                {
+                    Variables.currentMode = "CW";
+                    CW.comPortName = port;
+                    CW.KeyingOption = 3;
+                    CW.F1String = "TEST";
+                });
+                // The second press comes while the first message is still sending.
+                app.Run(() =>
+                {
+                    MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+                    keyDown.Invoke(app.Main, new object[] { new KeyEventArgs(Keys.F1) });
+                    keyDown.Invoke(app.Main, new object[] { new KeyEventArgs(Keys.F1) });
+                });
+
+                Assert.True(WaitFor(() => File.Exists(sent) && File.ReadAllText(sent) == "TESTTEST" && ends > 0, 10));
+                Thread.Sleep(500);
+                int after = ends;
+                Thread.Sleep(500);
+                Assert.Equal(after, ends);
+            }
+            finally
+            {
+                Winkey.CompletedWKSending -= count;
+            }
         }
 
         [Fact]
