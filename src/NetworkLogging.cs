@@ -37,8 +37,8 @@ namespace ZalleDor
         public static bool TCPNetworkLogging = false;
         public static bool TCPNetworkClient = false;
         /// <summary>
-        /// Taken only around the three polling loops, so only one caller at a time waits for a flag
-        /// to clear.
+        /// Taken only around the three polling loops and the claims that follow them, so only one
+        /// caller at a time waits for a flag to clear and then sets it.
         /// </summary>
         private static object lockThis = new object();
 
@@ -62,10 +62,10 @@ namespace ZalleDor
                     System.Threading.Thread.Sleep(100);
                     z++;
                 }
+                // Claimed under the lock once the wait is over, so no other caller can claim it
+                // between the check and this line; reset near the end of the method.
+                ParsingNow = true;
             }
-            // Claimed once the lock has been released and the wait is over; reset near the end of
-            // the method.
-            ParsingNow = true;
 
             VariablesQSORecord QSO = new VariablesQSORecord();
             QSO.fldAge = StringFunctions.ParseFieldInXMLRecord(data, "fldAge");
@@ -203,8 +203,8 @@ namespace ZalleDor
                     System.Threading.Thread.Sleep(100);
                     z++;
                 }
+                CreatingStringNow = true;
             }
-            CreatingStringNow = true;
 
             // Fields are appended one after another, so the order of these lines is the order of
             // the fields in the output.
@@ -302,8 +302,8 @@ namespace ZalleDor
                         System.Threading.Thread.Sleep(100);
                         z++;
                     }
+                    AddingNow = true;
                 }
-                AddingNow = true;
                 // The flag is held only around the add, so the index lookup and the file calls
                 // below can overlap another caller's add.
                 MainWorker.AddRecord(qso, 0);
