@@ -394,14 +394,17 @@ namespace ZalleDor
                     DrawLines();
                 }
                 
-                // The designer's 50 ms interval only gives a quick first draw after the form
-                // opens. After that the chart redraws once a minute.
-                timer1.Interval = 60000;
-                timer1.Enabled = true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show("Error drawing graph.\r\n\r\n" + ex.Message, "Error Drawing Graph", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            finally
+            {
+                // The designer's 50 ms interval only gives a quick first draw after the form
+                // opens. After that the chart redraws once a minute, also after a failed draw.
+                timer1.Interval = 60000;
+                timer1.Enabled = true;
             }
         } // timer1_Tick
 
