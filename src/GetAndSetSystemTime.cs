@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -49,7 +50,8 @@ namespace ZalleDor
                 Second = st.Second
             };
 
-            Win32SetSystemTime(ref systemTime);
+            if (!Win32SetSystemTime(ref systemTime))
+                throw new Win32Exception(Marshal.GetLastWin32Error());
         }
 
         public static SystemTime GetSystemTime()
@@ -108,7 +110,8 @@ namespace ZalleDor
                 wSecond = (short)utcTime.Second,
                 wMilliseconds = (short)utcTime.Millisecond
             };
-            SetSystemTime(ref st);
+            if (!SetSystemTime(ref st))
+                throw new Win32Exception(Marshal.GetLastWin32Error());
         }
 
         public static void ExecuteShiftTime(TimeSpan offset)
