@@ -2126,7 +2126,7 @@ namespace ZalleDor
         {
             string Out = "";
 
-            if ((QSOList.QSOlist[i].fldCall != null) & (QSOList.QSOlist[i].fldCall.Length > 0))
+            if ((QSOList.QSOlist[i].fldCall != null) && (QSOList.QSOlist[i].fldCall.Length > 0))
             {
                 Out = "<CMD>" + tag;               // Closed later with </CMD>
 
