@@ -218,28 +218,36 @@ namespace ZalleDor
 
         } //method: load order
 
+        /// <summary>
+        /// The factor between a column's pixels and its width as saved with resolution adjustment.
+        /// </summary>
+        private static double ResolutionZoom(Form f)
+        {
+            //ahh this is awkward - but it works
+
+            Rectangle screenSize = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
+            // Replaces the primary screen's area with that of the screen showing the form.
+            screenSize = Screen.FromControl(f).WorkingArea;
+
+            // Widths are scaled by the form's share of the screen and by the screen width
+            // against 1920. For example, on a 1280-wide screen with a 640-wide form, ZOOM is
+            // 1.5 and ZOOM2 is 0.5, so a 300-pixel column is saved as 400.
+            double ZOOM = 1920D / screenSize.Width;
+            double ZOOM2 = (double)f.Width / (double)screenSize.Width;
+            return ZOOM2 * ZOOM;
+        }
+
         public static void SaveColumnWidth(Form f, ListView l, string path, bool AdjustForResolution = true)
         {
             try
             {
-                //ahh this is awkward - but it works
-
-                Rectangle screenSize = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
-                // Replaces the primary screen's area with that of the screen showing the form.
-                screenSize = Screen.FromControl(f).WorkingArea;
-
-                // Widths are scaled by the form's share of the screen and by the screen width
-                // against 1920. For example, on a 1280-wide screen with a 640-wide form, ZOOM is
-                // 1.5 and ZOOM2 is 0.5, so a 300-pixel column is saved as 400.
-                double ZOOM = 1920D / screenSize.Width;
-                double ZOOM2 = (double)f.Width / (double)screenSize.Width;
-
+                double zoom = ResolutionZoom(f);
                 UserPreferencesGeneric c = new UserPreferencesGeneric();
 
                 for (int i = 0; i < l.Columns.Count; i++)
                 {
                     if (AdjustForResolution == true)
-                        c.UpdateUserPreferences(l.Columns[i].Index.ToString(), (Math.Round(l.Columns[i].Width / (ZOOM2 * ZOOM), 0, MidpointRounding.AwayFromZero)).ToString());
+                        c.UpdateUserPreferences(l.Columns[i].Index.ToString(), (Math.Round(l.Columns[i].Width / zoom, 0, MidpointRounding.AwayFromZero)).ToString());
                     else
                         c.UpdateUserPreferences(l.Columns[i].Index.ToString(), l.Columns[i].Width.ToString());
                 }
@@ -266,12 +274,7 @@ namespace ZalleDor
                     UserPreferencesGeneric c = new UserPreferencesGeneric();
                     c.LoadSettingsFile(path);
 
-                    double zoom = 1;
-                    if (f != null)
-                    {
-                        Rectangle screenSize = Screen.FromControl(f).WorkingArea;
-                        zoom = (1920D / screenSize.Width) * ((double)f.Width / (double)screenSize.Width);
-                    }
+                    double zoom = f == null ? 1 : ResolutionZoom(f);
 
                     for (int i = 0; i < l.Columns.Count; i++)
                     {
