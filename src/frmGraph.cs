@@ -393,7 +393,6 @@ namespace ZalleDor
                     this.Refresh();
                     DrawLines();
                 }
-                
             }
             catch (Exception ex)
             {
